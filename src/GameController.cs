@@ -707,6 +707,9 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
         GameHelper.InitButtonClickListener(this.panelVSOnlineGameOver.Find("btCoin"), ButtonIds.BUTTON_VSONLINE_COIN, this);
         GameHelper.InitButtonClickListener(this.panelVSOnlineRematch.Find("panel/BtOK"), ButtonIds.BUTTON_VSONLINE_ACCEPT, this);
         GameHelper.InitButtonClickListener(this.panelVSOnlineRematch.Find("panel/BtClose"), ButtonIds.BUTTON_VSONLINE_REJECT, this);
+        GameHelper.InitButtonClickListener(this.buttonPlayerMine, ButtonIds.BUTTON_HEAD_MINE, this);
+        GameHelper.InitButtonClickListener(this.buttonPlayerOppo, ButtonIds.BUTTON_HEAD_OPPO, this);
+        GameHelper.InitButtonClickListener(this.buttonPlayerOppoGameOver, ButtonIds.BUTTON_HEAD_OPPO, this);
         for (int i = 0; i < this.buttonBuyArrows.Length; i++)
         {
             GameHelper.InitButtonClickListener(this.buttonBuyArrows[i], (ButtonIds)((int)ButtonIds.BUTTON_BUYARROW0 + i), this);

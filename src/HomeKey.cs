@@ -1,0 +1,3 @@
+public class HomeKey {
+	public static bool handAd;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LogUtils {
+	public static void w(string msg){
+		Debug.Log(msg);
+	}
+}

@@ -1,0 +1,5 @@
+using System;
+using UnityEngine;
+
+Scenes.Register();
+Host.Run(Console.In, Console.Out);
