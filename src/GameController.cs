@@ -427,7 +427,6 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                     {
                         GameHelper.DismissDialog(this.dialogProfile);
                     }
-                    this.ShowPanel(Panels.PANEL_VS_ONLINE_GAMEOVER, true);
                     GameVar.pvpTimes++;
                     if (GameVar.gameResult == 1)
                     {
@@ -437,6 +436,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                         GameVar.pvpWinTimes++;
                     }
                     GameVar.SavePvpTimes();
+                    this.ShowPanel(Panels.PANEL_VS_ONLINE_GAMEOVER, true);
                 }
             }
             else if (GameVar.gameMode == GameMode.Vs)

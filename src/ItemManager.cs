@@ -16,7 +16,7 @@ public class ItemManager : MonoBehaviour
     private static ItemManager instance;
     private CCPlayer[] players = new CCPlayer[2];
     private List<CCMap> maps;
-    private List<int> achievements = new List<int>();
+    private List<int> collectedTasks = new List<int>();
     private CCMatchResponse matchResponse;
     private int rewardCoin;
     private int rewardExpr;
@@ -151,24 +151,24 @@ public class ItemManager : MonoBehaviour
     public void LoadSelfAchiv()
     {
         LevelLoader.LoadLevels();
-        achievements.Clear();
+        collectedTasks.Clear();
         foreach (ItemTask task in LevelLoader.taskList)
         {
             if (task != null && PlayerPrefs.GetInt("task" + task.id, 0) == 1)
             {
-                achievements.Add(task.id);
+                collectedTasks.Add(task.id);
             }
         }
     }
 
     public bool IsTaskAwardCollected(int taskId)
     {
-        return achievements.Contains(taskId);
+        return collectedTasks.Contains(taskId);
     }
 
     public void CollectTaskAward(ItemTask task)
     {
-        achievements.Add(task.id);
+        collectedTasks.Add(task.id);
         PlayerPrefs.SetInt("task" + task.id, 1);
         GameVar.SaveCoins(task.reward);
     }

@@ -82,7 +82,6 @@ namespace zenradex
         public float WindSpeed { get; set; }
         public int Type { get; set; }
         public float Posx { get; set; }
-        public float Posy { get; set; }
         public float Posz { get; set; }
         public float Speedx { get; set; }
         public sealed partial class Builder { }
