@@ -31,6 +31,7 @@ public class LevelScene : MonoBehaviour, OnButtonClickListener {
 
 	void Awake(){
 		LevelLoader.LoadLevels();
+		GlobalDefine.init();
 		GameHelper.InitButtonClickListener(mainMenu.transform.Find("btPlay"), 0, this);
 		GameHelper.InitButtonClickListener(mainMenu.transform.Find("btVS"), 1, this);
 		GameHelper.InitButtonClickListener(mainMenu.transform.Find("btShop"), 2, this);

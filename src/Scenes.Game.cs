@@ -119,8 +119,7 @@ public static partial class Scenes
         // the UI
         Transform ui = Node("UI Root").transform;
         Add<UICamera>(ui, "Camera").gameObject.AddComponent<Camera>();
-        GameObject gcObject = new GameObject("GameController");
-        GameController gc = gcObject.AddComponent<GameController>();
+        GameController gc = new GameObject("GameController").AddComponent<GameController>();
         Func<string, UIWidget> dialog = name =>
         {
             UIWidget w = Widget(ui, name);
@@ -184,7 +183,7 @@ public static partial class Scenes
         aiming.shoot_result.gameObject.AddComponent<TweenAlpha>();
         aiming.shoot_result.gameObject.AddComponent<TweenScale>();
         Node(aiming.shoot_result.transform, "icon");
-        aiming.textConnectionIsSlow = Label(ui, "textConnectionIsSlow", "Connection is slow").gameObject;
+        aiming.textConnectionIsSlow = Node(ui, "textConnectionIsSlow");
         aiming.gameController = gc;
 
         gc.textEffectArrowCountTwo = Label(ui, "textEffectArrowCountTwo");

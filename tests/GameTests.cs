@@ -48,7 +48,7 @@ public class GameTests
     [Fact]
     public void SingleLevelWinShowsStarGoalsAndSavesProgress()
     {
-        Play(1);
+        Play(1, setup: () => PlayerPrefs.SetInt("LevelCount0", 1));
         Assert.Equal("2", TestGame.Label("panelGameBegin/panel/TextLevel"));
         Assert.Equal("More Than 10 Rings", TestGame.Label("panelGameBegin/panel/textGameBeginTip2"));
         TestGame.Do("click panelGameBegin/panel/BtOK");
@@ -73,10 +73,12 @@ public class GameTests
         for (int i = 0; i < 5; i++) Assert.Equal("MISS", Shoot(1));
         Host.Wait(1);
         Assert.Contains("3 more arrows with 50 gold", TestGame.Label("panelBuyCoins/panel/bar/Label"));
-        TestGame.Do("click panelBuyCoins/panel/BtOK", "wait 1");
-        Assert.Equal("3", TestGame.Label("textArrowCount"));
+        TestGame.Do("click panelBuyCoins/panel/BtOK");
         Assert.Equal(10, PlayerPrefs.GetInt("UserCoins"));
-        for (int i = 0; i < 3; i++) Shoot(1);
+        Shoot(1);
+        Assert.Equal("2", TestGame.Label("textArrowCount"));
+        Shoot(1);
+        Shoot(1);
         Host.Wait(1);
         Assert.Equal("0", TestGame.Label("panel/lose/TextScore"));
         Assert.Equal(0, PlayerPrefs.GetInt("LevelCount0"));
@@ -151,10 +153,11 @@ public class GameTests
     [Fact]
     public void WindShiftsTheArrowUnlessTheSpecialArrowsStabilityCoversIt()
     {
-        Play(28, setup: () => PlayerPrefs.SetInt("UserCoins", 200));
+        Play(28);
         TestGame.Do("click panelGameBegin/panel/BtOK");
         Assert.Equal("" + (10 - (int)Math.Abs(Wind())), Shoot());
-        TestGame.Do("wait 4", "click buttonBuyArrows0", "click panelBuyArrow/btArrow9");
+        Play(28, setup: () => PlayerPrefs.SetInt("UserCoins", 200));
+        TestGame.Do("click panelGameBegin/panel/BtOK", "click buttonBuyArrows0", "click panelBuyArrow/btArrow9");
         Assert.Equal("Do you want to buy arrows with 150 gold for this round?", TestGame.Label("warnText"));
         TestGame.Do("click dialogWarning/panel/BtOK");
         Assert.Equal("5", TestGame.Label("effectWindText"));
@@ -226,13 +229,13 @@ public class GameTests
     public void SoundsPlayOnlyWhileSoundIsOn()
     {
         Play(1, setup: () => PlayerPrefs.SetInt("SoundOn", 0));
-        AudioSource click = Host.Find("SoundManager/SOUND_BUTTON").GetComponent<AudioSource>();
+        int plays = AudioSource.playCount;
         TestGame.Do("click panelGameBegin/panel/BtOK");
         Shoot();
-        Assert.False(click.isPlaying || Host.Find("SoundManager/SOUND_SHOOT").GetComponent<AudioSource>().isPlaying);
         TestGame.Do("wait 4", "click buttonPause", "click panelNormal/btMusic");
-        Assert.False(click.isPlaying);
+        Assert.Equal(plays, AudioSource.playCount);
         TestGame.Do("click panelNormal/BtResume");
-        Assert.True(click.isPlaying);
+        Assert.Equal(plays + 1, AudioSource.playCount);
+        Assert.True(Host.Find("SoundManager/SOUND_BUTTON").GetComponent<AudioSource>().isPlaying);
     }
 }
