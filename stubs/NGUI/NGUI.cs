@@ -8,8 +8,6 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
     public int width = 100;
-    public int height = 100;
-    public int depth;
     public float alpha = 1f;
     public Color color = Color.white;
     public void MakePixelPerfect() { }
@@ -22,7 +20,7 @@ public class UILabel : UIWidget
 
 public class UISprite : UIWidget
 {
-    public enum Flip { Nothing, Horizontally, Vertically, Both }
+    public enum Flip { Nothing, Horizontally }
     public string spriteName = "";
     public Flip flip;
     public float fillAmount = 1f;
@@ -33,14 +31,9 @@ public class UITexture : UIWidget
     public Texture mainTexture;
 }
 
-public class UIPanel : MonoBehaviour
-{
-    public float alpha = 1f;
-}
-
 public class UIButtonColor : MonoBehaviour
 {
-    public enum State { Normal, Hover, Pressed, Disabled }
+    public enum State { Normal, Disabled }
     public State state;
 }
 
@@ -48,17 +41,11 @@ public class UIButton : UIButtonColor
 {
     bool isEnabledValue = true;
     public string normalSprite;
-    public List<EventDelegate> onClick = new List<EventDelegate>();
 
     public bool isEnabled
     {
         get { return isEnabledValue; }
         set { isEnabledValue = value; state = value ? State.Normal : State.Disabled; }
-    }
-
-    void OnClick()
-    {
-        if (isEnabled) EventDelegate.Execute(onClick);
     }
 }
 
@@ -66,7 +53,7 @@ public class UIButtonScale : MonoBehaviour { }
 
 public class UITweener : MonoBehaviour
 {
-    public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
+    public enum Method { Linear, EaseOut }
     public Method method;
     public float delay;
     public float duration = 1f;
@@ -110,10 +97,7 @@ public class UITweener : MonoBehaviour
 
     void Sample(float factor)
     {
-        float f = method == Method.EaseIn ? 1f - Mathf.Cos(factor * Mathf.PI / 2)
-            : method == Method.EaseOut ? Mathf.Sin(factor * Mathf.PI / 2)
-            : method == Method.EaseInOut ? factor * factor * (3 - 2 * factor) : factor;
-        OnUpdate(f);
+        OnUpdate(method == Method.EaseOut ? Mathf.Sin(factor * Mathf.PI / 2) : factor);
     }
 
     protected virtual void OnUpdate(float factor) { }
@@ -190,31 +174,18 @@ public static class NGUITools
         }
         return null;
     }
-
-    public static void SetActive(GameObject go, bool state) { go.SetActive(state); }
-
-    public static GameObject AddChild(GameObject parent)
-    {
-        GameObject go = new GameObject();
-        go.transform.SetParent(parent.transform, false);
-        go.layer = parent.layer;
-        return go;
-    }
 }
 
 public class EventDelegate
 {
     readonly MonoBehaviour target;
     readonly string methodName;
-    readonly Action action;
 
     public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
-    public EventDelegate(Action action) { this.action = action; }
 
     public void Execute()
     {
-        if (action != null) action();
-        else if (target != null)
+        if (target != null)
             target.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(target, null);
     }
 

@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Escape, Space, Return, Backspace, Menu }
+    public enum KeyCode { None, Escape }
     public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer, Android, IPhonePlayer }
 
     public static class Time
@@ -18,7 +18,6 @@ namespace UnityEngine
         public static float deltaTime { get { return Frame * timeScale; } }
         public static float unscaledDeltaTime { get { return Frame; } }
         public static float time { get; internal set; }
-        public static float realtimeSinceStartup { get; internal set; }
         public static int frameCount { get; internal set; }
     }
 
@@ -31,14 +30,12 @@ namespace UnityEngine
     public static class Input
     {
         internal static bool held, down, up;
-        internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>(), keysHeld = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
         public static Vector3 mousePosition { get; internal set; }
         public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-        public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
-        public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
     }
 
     // Kept in PlayerPrefs.txt in the working directory, read at start and written on every change.
@@ -74,10 +71,7 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
         public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
-        public static bool HasKey(string key) { return Prefs.ContainsKey(key); }
-        public static void DeleteKey(string key) { Prefs.Remove(key); Save(); }
         public static void DeleteAll() { Prefs.Clear(); Save(); }
 
         public static void Save()
@@ -95,8 +89,6 @@ namespace UnityEngine
 
     public static class Resources
     {
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path, Type type)
         {
             string dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
@@ -107,15 +99,12 @@ namespace UnityEngine
         public static void UnloadUnusedAssets() { }
     }
 
-    public class Texture : Object
-    {
-        public int width { get; protected set; }
-        public int height { get; protected set; }
-    }
+    public class Texture : Object { }
 
+    // Blank: the game's art is not here.
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
     public class Material : Object
@@ -146,19 +135,13 @@ namespace UnityEngine
         public Vector3 center { get; set; }
     }
 
-    public class AudioClip : Object { }
-
     public class AudioSource : Behaviour
     {
         public static int playCount;
-        public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public float volume { get; set; } = 1f;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; playCount++; }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
     }
 
     public struct Ray
@@ -217,8 +200,6 @@ namespace UnityEngine
     {
         public float fieldOfView { get; set; } = 60f;
         public float aspect { get { return (float)Screen.width / Screen.height; } }
-        public float nearClipPlane { get; set; } = 0.3f;
-        public float farClipPlane { get; set; } = 1000f;
 
         public static Camera main
         {
@@ -252,14 +233,11 @@ namespace UnityEngine
         public static int loadedLevel { get; internal set; } = -1;
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static void LoadLevel(int index) { Host.pendingLevel = index; }
-        public static void Quit() { Host.quit = true; }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Console.Error.WriteLine(message); }
-        public static void LogWarning(object message) { Console.Error.WriteLine("warning: " + message); }
-        public static void LogError(object message) { Console.Error.WriteLine("error: " + message); }
     }
 
     public static class GUILayout

@@ -24,7 +24,6 @@ namespace UnityEngine
         static bool loading;
         internal static int pendingLevel = -1;
         internal static string pendingGui;
-        internal static bool quit;
 
         public static void RegisterScene(int index, Action build) { builders[index] = build; }
 
@@ -223,14 +222,6 @@ namespace UnityEngine
         {
             invokes.Add(new Invocation { target = target, method = method, time = Time.time + delay });
         }
-        internal static void CancelInvoke(MonoBehaviour target, string method)
-        {
-            invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
-        }
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invokes.Any(i => i.target == target && i.method == method);
-        }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
@@ -238,7 +229,6 @@ namespace UnityEngine
             if (Step(c)) coroutines.Add(c);
             return c;
         }
-        internal static void StopCoroutines(MonoBehaviour owner) { coroutines.RemoveAll(c => c.owner == owner); }
 
         // Runs the coroutine to its next yield; false when it has ended.
         static bool Step(Coroutine c)
@@ -263,7 +253,6 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.time += Time.deltaTime;
-            Time.realtimeSinceStartup += Time.unscaledDeltaTime;
             List<MonoBehaviour> live = Live<MonoBehaviour>().Where(m => m.live).ToList();
             foreach (MonoBehaviour mb in live)
                 if (!mb.started && mb.live && !mb.destroyed) { mb.started = true; Call(mb, "Start"); }
@@ -283,7 +272,6 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in live) if (mb.live && mb.started && !mb.destroyed) Call(mb, "OnGUI");
             pendingGui = null;
             Input.down = Input.up = false;
-            Input.keysDown.Clear();
             Input.keysUp.Clear();
             while (doomed.Count > 0)
             {
@@ -316,7 +304,7 @@ namespace UnityEngine
         public static void Wait(float seconds)
         {
             int frames = (int)Math.Round(seconds / Time.Frame);
-            for (int i = 0; i < frames && !quit; i++) Frame();
+            for (int i = 0; i < frames; i++) Frame();
         }
 
         public static void Reset()
@@ -327,15 +315,13 @@ namespace UnityEngine
             invokes.Clear();
             coroutines.Clear();
             doomed.Clear();
-            Time.time = Time.realtimeSinceStartup = 0;
+            Time.time = 0;
             Time.frameCount = 0;
             Time.timeScale = 1;
             Input.held = Input.down = Input.up = false;
             Input.mousePosition = Vector3.zero;
-            Input.keysHeld.Clear();
             pendingLevel = -1;
             pendingGui = null;
-            quit = false;
             Application.loadedLevel = -1;
             AudioSource.playCount = 0;
         }
@@ -370,10 +356,6 @@ namespace UnityEngine
 
         public static void Key(KeyCode key)
         {
-            Input.keysDown.Add(key);
-            Input.keysHeld.Add(key);
-            Frame();
-            Input.keysHeld.Remove(key);
             Input.keysUp.Add(key);
             Frame();
         }
@@ -464,7 +446,7 @@ namespace UnityEngine
         {
             Start();
             string line;
-            while (!quit && (line = input.ReadLine()) != null)
+            while ((line = input.ReadLine()) != null)
             {
                 if (line.TrimStart().StartsWith("#")) continue;
                 output.Write(Execute(line));

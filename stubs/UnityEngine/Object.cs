@@ -15,7 +15,6 @@ namespace UnityEngine
         public virtual string name { get { return objectName; } set { objectName = value; } }
 
         public static Object Instantiate(Object original) { return Host.Instantiate(original); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Host.Instantiate(original); }
         public static void Destroy(Object obj) { Host.Destroy(obj); }
         public static void DontDestroyOnLoad(Object obj)
         {
@@ -113,8 +112,6 @@ namespace UnityEngine
         public string tag { get { return go.tag; } set { go.tag = value; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public Component GetComponent(string type) { return go.GetComponent(type); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
     }
 
     public class Behaviour : Component
@@ -132,11 +129,7 @@ namespace UnityEngine
         internal bool awoken, live, started;
 
         public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time); }
-        public void CancelInvoke() { Host.CancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
         public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { Host.StopCoroutines(this); }
     }
 
     public class Coroutine
