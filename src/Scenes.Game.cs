@@ -4,7 +4,8 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    // Scene 2, the game: what the scene file held, built in code. Geometry: CONTRACTS.md "Game-scene geometry".
+    // Scene 2, the game: what the scene file held, built in code. The player's pivot, its bow sights (0.82 m ahead)
+    // and the main camera stand at one point, so aiming the sight at the target's centre hits it.
     public static void Game()
     {
         List<GameObject> hidden = new List<GameObject>();
@@ -303,6 +304,7 @@ public static partial class Scenes
         }
 
         gc.panelPurchase = dialog("panelPurchase");
+        Label(gc.panelPurchase.transform, "text", "Buying coins is not available here: earn them in the levels and VS games.");
         gc.dialogWarning = dialog("dialogWarning");
         Button(gc.dialogWarning.transform, "panel/BtOK");
         Button(gc.dialogWarning.transform, "panel/BtClose");
