@@ -710,6 +710,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
         GameHelper.InitButtonClickListener(this.buttonPlayerMine, ButtonIds.BUTTON_HEAD_MINE, this);
         GameHelper.InitButtonClickListener(this.buttonPlayerOppo, ButtonIds.BUTTON_HEAD_OPPO, this);
         GameHelper.InitButtonClickListener(this.buttonPlayerOppoGameOver, ButtonIds.BUTTON_HEAD_OPPO, this);
+        GameHelper.InitButtonClickListener(this.uiUpperVSOnline.transform.Find("buttonChat"), ButtonIds.BUTTON_VSONLINE_CHAT, this);
         for (int i = 0; i < this.buttonBuyArrows.Length; i++)
         {
             GameHelper.InitButtonClickListener(this.buttonBuyArrows[i], (ButtonIds)((int)ButtonIds.BUTTON_BUYARROW0 + i), this);

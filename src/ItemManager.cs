@@ -45,6 +45,7 @@ public class ItemManager : MonoBehaviour
         CCPlayer.self = response.Player;
         SetSelf(response.Player);
         GameVar.InitPvpTimes();
+        GameVar.SetBonusCountGet();
         LoadSelfAchiv();
     }
 

@@ -32,6 +32,7 @@ public class LevelScene : MonoBehaviour, OnButtonClickListener {
 	void Awake(){
 		LevelLoader.LoadLevels();
 		GlobalDefine.init();
+		MusicManager.GetInstance().ChangeMusic();
 		GameHelper.InitButtonClickListener(mainMenu.transform.Find("btPlay"), 0, this);
 		GameHelper.InitButtonClickListener(mainMenu.transform.Find("btVS"), 1, this);
 		GameHelper.InitButtonClickListener(mainMenu.transform.Find("btShop"), 2, this);

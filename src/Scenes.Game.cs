@@ -149,9 +149,9 @@ public static partial class Scenes
         gc.spriteAirSpeedBackground = Sprite(upper, "spriteAirSpeedBackground");
         gc.textAirSpeed = Label(upper, "textAirSpeed");
         gc.textArrowCount = Label(upper, "textArrowCount");
-        gc.textScoreCurrent = Label(upper, "textScoreCurrent");
-        gc.textScoreTotal = Label(upper, "textScoreTotal");
         gc.textScoreSingleContainer = Sprite(upper, "textScoreSingleContainer").gameObject;
+        gc.textScoreCurrent = Label(gc.textScoreSingleContainer.transform, "textScoreCurrent");
+        gc.textScoreTotal = Label(gc.textScoreSingleContainer.transform, "textScoreTotal");
         gc.textScoreVSContainer = Label(upper, "textScoreVSContainer");
         gc.arrowMaxSprite = Sprite(upper, "arrowMaxSprite");
         gc.arrowMaxSprite.gameObject.AddComponent<TweenPosition>();
@@ -168,6 +168,7 @@ public static partial class Scenes
         gc.textAirSpeedVs = Label(upperVs, "textAirSpeedVs");
         gc.buttonPlayerMine = Button(upperVs, "buttonPlayerMine");
         gc.buttonPlayerOppo = Button(upperVs, "buttonPlayerOppo");
+        Button(upperVs, "buttonChat");
         aiming.textTimeCountingDownVs = Label(upperVs, "textTimeCountingDownVs");
         aiming.spriteTimeCountingDownVs = Sprite(upperVs, "spriteTimeCountingDownVs");
         aiming.spriteTimeCountingDownVs_add = Sprite(upperVs, "timeCircleVs/spriteTimeCountingDownVs_add");
@@ -305,6 +306,7 @@ public static partial class Scenes
 
         gc.panelPurchase = dialog("panelPurchase");
         Label(gc.panelPurchase.transform, "text", "Buying coins is not available here: earn them in the levels and VS games.");
+        UIEventListener.Get(Button(gc.panelPurchase.transform, "btClose", "CLOSE")).onClick = go => gc.ShowPanel(Panels.PANEL_PURCHASE, false);
         gc.dialogWarning = dialog("dialogWarning");
         Button(gc.dialogWarning.transform, "panel/BtOK");
         Button(gc.dialogWarning.transform, "panel/BtClose");
@@ -339,9 +341,9 @@ public static partial class Scenes
         Label(over, "level");
         Label(over, "name");
         Sprite(over, "head");
-        Node(over, "win");
-        Node(over, "lose");
-        Node(over, "draw");
+        Label(over, "win", "WIN");
+        Label(over, "lose", "LOSE");
+        Label(over, "draw", "DRAW");
         foreach (string name in new string[] { "effectCoin", "effectExpr" })
         {
             GameObject effect = Label(over, name).gameObject;
@@ -358,6 +360,14 @@ public static partial class Scenes
 
         gc.panelScoreBoard = Widget(ui, "panelScoreBoard").gameObject;
         Button(gc.panelScoreBoard.transform, "hide");
+        gc.panelScoreBoard.AddComponent<ScoreBoard>();
+        for (int side = 0; side < 2; side++)
+        {
+            foreach (string name in new string[] { "name", "round0", "round1", "round2", "round3", "round4", "total" })
+            {
+                Label(gc.panelScoreBoard.transform, "side" + side + "/" + name);
+            }
+        }
         gc.buttonScoreBoard = Button(ui, "buttonScoreBoard");
         gc.dialogProfile = DialogProfile(ui);
         gc.DialogReady = Add<DialogReady>(ui, "DialogReady");

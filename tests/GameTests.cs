@@ -148,6 +148,8 @@ public class GameTests
         Assert.Equal(0, PlayerPrefs.GetInt("BuyPart1") + PlayerPrefs.GetInt("BuyPart2"));
         TestGame.Do("wait 4", "click buttonNavigator", "click dialogWarning/panel/BtOK");
         Assert.True(Shown("panelPurchase"));
+        TestGame.Do("click panelPurchase/btClose", "wait 1");
+        Assert.False(Shown("panelPurchase"));
     }
 
     [Fact]

@@ -26,9 +26,15 @@ public class OnlineTests
 		TestGame.Do("wait 1.5");
 		Assert.StartsWith("Lv.", TestGame.Label("stageMatching/textLevel"));
 		Assert.Equal(480, GameVar.GetUserCoins());
-		TestGame.Do("wait 9");
+		TestGame.Do("wait 9", "click buttonChat", "click buttonScoreBoard");
+		Assert.Equal("hello~", TestGame.Label("textChat0"));
+		Assert.Equal(ItemManager.Instance().GetName(1), TestGame.Label("panelScoreBoard/side1/name"));
 		PlayFiveRounds(true);
-		Assert.NotNull(Host.Find("panelVSOnlineGameOver/win"));
+		Assert.Equal("WIN", TestGame.Label("panelVSOnlineGameOver/win"));
+		TestGame.Do("click buttonScoreBoard");
+		Assert.Equal("12", TestGame.Label("panelScoreBoard/side0/round4"));
+		Assert.Equal("60", TestGame.Label("panelScoreBoard/side0/total"));
+		Assert.Equal("" + GameVar.GetTotalScore(1), TestGame.Label("panelScoreBoard/side1/total"));
 		Assert.Equal(480 - 5 * Var.partsPrices[1] + 40, PlayerPrefs.GetInt("UserCoins"));
 		Assert.Equal(50, PlayerPrefs.GetInt("pvpExp"));
 
