@@ -40,7 +40,7 @@ public class FestivalDate:IComparable
 		}
 		else
 		{
-			return 1;
+			return index == other.index ? 0 : 1;
 		}
 
 	}

@@ -1772,6 +1772,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
             if (this.IsDistanceNotEnough() == true)
             {
                 this.ShowTips("The bow range is not enough", Color.red);
+                isShow = true;
             }
         }
         if (((isShow == false) && (GameVar.gameMode == GameMode.VsOnline)) && (this.playerCurrent == 0))

@@ -719,6 +719,7 @@ public class GameVar
 	public static void SetIconChanged()
 	{
 		PlayerPrefs.SetInt("IconChange", 1);
+		GameVar.is_icon_changed = true;
 	}
 
 	public static void SetIsNoticeChritstmasShow()

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class LevelLoader {
 	
@@ -65,12 +66,12 @@ public class LevelLoader {
 				challengeLevel[i-1] = new DataLevel();
 				challengeLevel[i-1].scoreTarget = int.Parse(array[i][1]);
 				challengeLevel[i-1].arrowCount = int.Parse(array[i][2]);
-				challengeLevel[i-1].airSpeedMin = float.Parse(array[i][3]);
-				challengeLevel[i-1].airSpeedMax = float.Parse(array[i][4]);
+				challengeLevel[i-1].airSpeedMin = float.Parse(array[i][3], CultureInfo.InvariantCulture);
+				challengeLevel[i-1].airSpeedMax = float.Parse(array[i][4], CultureInfo.InvariantCulture);
 				challengeLevel[i-1].targetType = int.Parse(array[i][5]);
-				challengeLevel[i-1].targetPosX = float.Parse(array[i][6]);
-				challengeLevel[i-1].targetPosY = float.Parse(array[i][7]);
-				challengeLevel[i-1].targetMoveSpeedX = float.Parse(array[i][8]);
+				challengeLevel[i-1].targetPosX = float.Parse(array[i][6], CultureInfo.InvariantCulture);
+				challengeLevel[i-1].targetPosY = float.Parse(array[i][7], CultureInfo.InvariantCulture);
+				challengeLevel[i-1].targetMoveSpeedX = float.Parse(array[i][8], CultureInfo.InvariantCulture);
 				challengeLevel[i-1].mapType = int.Parse(array[i][13]);
 				challengeLevel[i-1].coinReward = int.Parse(array[i][14]);
 			}
@@ -89,26 +90,26 @@ public class LevelLoader {
 				char[] trimmer3= {','};
 				array[i] = lines[i].Split(trimmer3);
 				int count = 0;
-				VsMin[i-1, count] = float.Parse(array[i][2]);
-				VsMax[i-1, count++] = float.Parse(array[i][3]);
+				VsMin[i-1, count] = float.Parse(array[i][2], CultureInfo.InvariantCulture);
+				VsMax[i-1, count++] = float.Parse(array[i][3], CultureInfo.InvariantCulture);
 
-				VsMin[i-1, count] = float.Parse(array[i][4]);
-				VsMax[i-1, count++] = float.Parse(array[i][5]);
+				VsMin[i-1, count] = float.Parse(array[i][4], CultureInfo.InvariantCulture);
+				VsMax[i-1, count++] = float.Parse(array[i][5], CultureInfo.InvariantCulture);
 
-				VsMin[i-1, count] = float.Parse(array[i][6]);
-				VsMax[i-1, count++] = float.Parse(array[i][7]);
+				VsMin[i-1, count] = float.Parse(array[i][6], CultureInfo.InvariantCulture);
+				VsMax[i-1, count++] = float.Parse(array[i][7], CultureInfo.InvariantCulture);
 
-				VsMin[i-1, count] = float.Parse(array[i][8]);
-				VsMax[i-1, count++] = float.Parse(array[i][9]);
+				VsMin[i-1, count] = float.Parse(array[i][8], CultureInfo.InvariantCulture);
+				VsMax[i-1, count++] = float.Parse(array[i][9], CultureInfo.InvariantCulture);
 
-				VsMin[i-1, count] = float.Parse(array[i][10]);
-				VsMax[i-1, count++] = float.Parse(array[i][11]);
+				VsMin[i-1, count] = float.Parse(array[i][10], CultureInfo.InvariantCulture);
+				VsMax[i-1, count++] = float.Parse(array[i][11], CultureInfo.InvariantCulture);
 
-				VsMin[i-1, count] = float.Parse(array[i][12]);
-				VsMax[i-1, count++] = float.Parse(array[i][13]);
+				VsMin[i-1, count] = float.Parse(array[i][12], CultureInfo.InvariantCulture);
+				VsMax[i-1, count++] = float.Parse(array[i][13], CultureInfo.InvariantCulture);
 
-				VsMin[i-1, count] = float.Parse(array[i][14]);
-				VsMax[i-1, count++] = float.Parse(array[i][15]);
+				VsMin[i-1, count] = float.Parse(array[i][14], CultureInfo.InvariantCulture);
+				VsMax[i-1, count++] = float.Parse(array[i][15], CultureInfo.InvariantCulture);
 			}
 
 			textAsset = Resources.Load("level", typeof(TextAsset)) as TextAsset;
@@ -134,12 +135,12 @@ public class LevelLoader {
 				datas[id1, id2].bullEyeCount = int.Parse(array[i][4]);
 				datas[id1, id2].missCount = int.Parse(array[i][5]);
 				datas[id1, id2].arrowCount = int.Parse(array[i][6]);
-				datas[id1, id2].airSpeedMin = float.Parse(array[i][7]);
-				datas[id1, id2].airSpeedMax = float.Parse(array[i][8]);
+				datas[id1, id2].airSpeedMin = float.Parse(array[i][7], CultureInfo.InvariantCulture);
+				datas[id1, id2].airSpeedMax = float.Parse(array[i][8], CultureInfo.InvariantCulture);
 				datas[id1, id2].targetType = int.Parse(array[i][9]);
-				datas[id1, id2].targetPosX = float.Parse(array[i][10]);
-				datas[id1, id2].targetPosY = float.Parse(array[i][11]);
-				datas[id1, id2].targetMoveSpeedX = float.Parse(array[i][12]);
+				datas[id1, id2].targetPosX = float.Parse(array[i][10], CultureInfo.InvariantCulture);
+				datas[id1, id2].targetPosY = float.Parse(array[i][11], CultureInfo.InvariantCulture);
+				datas[id1, id2].targetMoveSpeedX = float.Parse(array[i][12], CultureInfo.InvariantCulture);
 				datas[id1, id2].mapType = int.Parse(array[i][13]);
 				datas[id1, id2].coinReward = int.Parse(array[i][14]);
 				datas[id1, id2].arrowCountMax = int.Parse(array[i][15]);

@@ -98,6 +98,7 @@ public class PlayerAiming : MonoBehaviour
     public AnimationCurve opponentCurve;
     private long lastUploadAimingTime = 0;
     private float timer_vsonline = 0;
+    private float randomTime;
 
     private Vector3 posStart = new Vector3 (0, 0, 0);
     private Vector3 posEnd = new Vector3 (0, 0, 1);
@@ -200,8 +201,8 @@ public class PlayerAiming : MonoBehaviour
         Vector3 b2 = new Vector3 (0, b.y, b.z);
         float c2 = Mathf.Clamp (Vector3.Dot (a1.normalized, b1.normalized), -1f, 1f);
         float c3 = Mathf.Clamp (Vector3.Dot (a2.normalized, b2.normalized), -1f, 1f);
-        float rotAngle1 = Mathf.Acos (c2) * 57.29578f;
-        float rotAngle2 = Mathf.Acos (c3) * 57.29578f;
+        float rotAngle1 = Mathf.Acos (c2) * 57.29578f * Mathf.Sign (Vector3.Cross (a1, b1).y);
+        float rotAngle2 = Mathf.Acos (c3) * 57.29578f * Mathf.Sign (Vector3.Cross (b2, a2).x);
         opponentTargetEulerAngle = new Vector3 (MathUtil.ClampAngle (-rotAngle2, -180, 180), 
                                    MathUtil.ClampAngle (rotAngle1, -180f, 180f), 0);
     }
@@ -488,7 +489,7 @@ public class PlayerAiming : MonoBehaviour
     {
         hasEquipStabilizer = use;
         if (use) {
-            equipBowIndex = GameVar.GetBowEquipIndex () + 1;
+            equipBowIndex = GameVar.GetBowEquipIndex ();
             int nextEquip = equipBowIndex + 1;
             if (nextEquip >= 7) {
                 aimTargetSpeed = 1.5f * 10;
@@ -867,7 +868,7 @@ public class PlayerAiming : MonoBehaviour
                     spriteTimeCountingDownVs_add.transform.parent.gameObject.SetActive (false);
                     spriteTimeCountingDownVs.gameObject.SetActive (true);
 
-                    spriteTimeCountingDown.fillAmount = time / TIME_TOTAL;
+                    spriteTimeCountingDownVs.fillAmount = time / TIME_TOTAL;
                     if (time < 1) {
                         textTimeCountingDownVs.text = '0' + string.Format ("{0:#.0}", time);
                     } else {
@@ -977,6 +978,7 @@ public class PlayerAiming : MonoBehaviour
             ShowArrowAndJoyStick (false);
             if ((int)GameVar.gameMode == (int)GameMode.VsOnline && !GameVar.isMyTurn) {
                 if (timer_vsonline > 1.5f) {
+                    randomTime = Random.Range (3, TIME_TOTAL);
                     gameController.ChangeState (GameState.StartTouching);
                 }
             } else {
@@ -990,7 +992,6 @@ public class PlayerAiming : MonoBehaviour
             break;
         case GameState.Touching:
             ShowArrowAndJoyStick (false);
-            float randomTime = Random.Range (3, TIME_TOTAL);
             if (timer > TIME_TOTAL && ((int)GameVar.gameMode != (int)GameMode.VsOnline || gameController.IsMyTurn ())) {
                 StartFire ();
             } else
@@ -1087,7 +1088,6 @@ public class PlayerAiming : MonoBehaviour
             } else if (GameVar.pvpType == 1) {
                 ChangeArrowIndex (GameVar.pvpArrowIndex);
                 transform.localEulerAngles = Vector3.Lerp (transform.localEulerAngles, GameVar.pvpAimPos, Time.deltaTime);
-                GameVar.pvpType = -1;
             } else if (GameVar.pvpType == 2) {
                 ChangeArrowIndex (GameVar.pvpArrowIndex);
                 StartFire ();

@@ -1,5 +1,4 @@
-// The game's tables. Bow distances in metres (a target farther than distance + 1 is out of range);
-// bowDistance and bowAimSpeedRatio have one more entry, the top bow again, for the stabiliser's bow + 1.
+// The game's tables. Bow distances in metres (a target farther than distance + 1 is out of range).
 public class Var {
 	public const int BUY_COIN_COST = 50;
 	public const int BUY_ARROW_COUNT = 3;
@@ -16,12 +15,12 @@ public class Var {
 
 	public static string[] bowNames = {"Wooden Bow", "Hunter Bow", "Recurve Bow", "Long Bow", "Composite Bow", "Compound Bow", "Master Bow"};
 	public static int[] bowPrices = {0, 300, 800, 1500, 2500, 3500, 5000};
-	public static int[] bowDistance = {25, 35, 45, 55, 60, 65, 70, 70};
+	public static int[] bowDistance = {25, 35, 45, 55, 60, 65, 70};
 	public static float[] bowDistanceProgress = {0.36f, 0.5f, 0.64f, 0.79f, 0.86f, 0.93f, 1f};
 	public static int[] bowStability = {2, 3, 4, 5, 6, 8, 10};
 	public static int bowStabilityMax = 10;
 	public static float[] bowStabilityProgress = new float[7];
-	public static float[] bowAimSpeedRatio = {1f, 1.1f, 1.2f, 1.25f, 1.3f, 1.4f, 1.5f, 1.5f};
+	public static float[] bowAimSpeedRatio = {1f, 1.1f, 1.2f, 1.25f, 1.3f, 1.4f, 1.5f};
 	public static string[] bowDesp = {
 		"Range 25 m. A simple bow to start with.",
 		"Range 35 m. Light and quick.",

@@ -7,7 +7,7 @@ public class VsOnlineStageManager : MonoBehaviour, OnButtonClickListener
     private int stageCurrent; //当前阶段
     public GameObject stageSelect;
     public GameObject stageMatching;
-    private const float TIME_MAX_MATCHING = 58000;
+    private const float TIME_MAX_MATCHING = 58;
 
     //StageSelect
     string[] spriteNames = { 

@@ -107,6 +107,13 @@ public class GameTests
         for (int i = 0; i < 5; i++) Assert.Equal("10", Shoot(wind * 0.061f));
         TestGame.Do("wait 1", "click panelBuyCoins/panel/BtClose");
         Assert.Equal(Var.vsOppoNames[0] + "'S TURN!", TestGame.Label("panelVSTurn/Label"));
+        // the opponent turns the bow until its sight, seen from the camera, lies on the spot its arrow hits
+        for (int i = 0; i < 300 && Gc.arrowState != GameState.Flying; i++) Host.Frame();
+        Vector3 eye = Camera.main.transform.position, sign = Host.Find("bowDefault/sign1").transform.position, t = Gc.targetTransform.position;
+        Vector3 aim = eye + (sign - eye) * ((t.z - eye.z) / (sign.z - eye.z));
+        for (int i = 0; i < 300 && Gc.arrowState == GameState.Flying; i++) Host.Frame();
+        Vector3 hit = PlayerAiming.Instance().arrowTransform.position;
+        Assert.True(Math.Abs(aim.x - hit.x) < 0.08f && Math.Abs(aim.y - hit.y) < 0.08f);
         Host.Wait(30);
         Assert.Equal("50", TestGame.Label("panelGameOverVS/panel/bar/Score0Text"));
         Assert.InRange(int.Parse(TestGame.Label("panelGameOverVS/panel/bar/Score1Text")), 30, 45);
@@ -138,7 +145,8 @@ public class GameTests
     [Fact]
     public void BowSightAndStabiliserAreBoughtForTheNextShot()
     {
-        Play(1, setup: () => PlayerPrefs.SetInt("UserCoins", 100));
+        // with the top bow, which has no next bow for the stabiliser's aim speed
+        Play(1, setup: () => { PlayerPrefs.SetInt("UserCoins", 100); PlayerPrefs.SetInt("BuyBow6", 1); PlayerPrefs.SetInt("BowDefault", 6); });
         TestGame.Do("click panelGameBegin/panel/BtOK", "wait 1", "click buttonNavigator");
         Assert.Equal("Do you want to buy 1 Bow sight with 50 gold?", TestGame.Label("warnText"));
         TestGame.Do("click dialogWarning/panel/BtOK", "wait 1", "click buttonStabiliser", "click dialogWarning/panel/BtOK", "wait 1");

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using Xunit;
 
 public class LevelDataTests
@@ -8,7 +10,12 @@ public class LevelDataTests
 	[Fact]
 	public void ShippedDataGivesPlayableLevels()
 	{
-		LevelLoader.LoadLevels();
+		CultureInfo culture = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";   // a device whose locale writes 8,5
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		typeof(LevelLoader).GetField("levelLoaded", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+		try { LevelLoader.LoadLevels(); } finally { CultureInfo.CurrentCulture = culture; }
 		for (int scene = 0; scene < 5; scene++) {
 			int normal = 0;
 			for (int small = 0; small < 30; small++) {

@@ -4,12 +4,15 @@ using zenradex;
 
 public class OnlineTests
 {
-	// five rounds: the own shot (with a bow sight bought in the game, it hits the centre), then the robot's
+	// five rounds: the own shot (with a bow sight bought in the game, it hits the centre), then the robot's, which
+	// takes its time
 	static void PlayFiveRounds(bool sight)
 	{
 		for (int round = 0; round < 5; round++) {
 			if (sight) TestGame.Do("click buttonNavigator", "click dialogWarning/panel/BtOK");
-			TestGame.Do("press 480 320", "wait 0.6", "release", "wait 15");
+			TestGame.Do("press 480 320", "wait 0.6", "release", "wait 5");
+			for (int i = 0; i < 900 && !GameVar.isMyTurn; i++) Host.Frame();
+			TestGame.Do("wait 2");
 		}
 	}
 
