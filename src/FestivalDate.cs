@@ -22,9 +22,9 @@ public class FestivalDate:IComparable
 		}	
 	}
 	
-	public int CompareTo(object yy)
+	public int CompareTo(object obj)
 	{
-		FestivalDate other = yy as FestivalDate;
+		FestivalDate other = obj as FestivalDate;
 		if(is_festival && !other.is_festival)
 		{
 			return -1;

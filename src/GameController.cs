@@ -105,7 +105,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
     private int countHitBullEye;
     private int countMiss;
     private int countTotalShoot;
-    private int countTotalShoot_tempsign;
+    private int countTotalShootStart;
     private bool isShooted;
     private Vector3 tutorialHandPos;
     private int[] pendingArray = new int[10];
@@ -113,7 +113,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
     public GameObject seagullEffect;
     private static GameController _instance;
     private int userCoins;
-    private int xscore = -1;
+    private int lastShotScore = -1;
     private bool isPanelBuyShowed;
     private bool isBuyTutorialShow;
     private bool isOpponentFirstShoot;
@@ -175,7 +175,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
 
     public void AddScore(int score)
     {
-        xscore = score;
+        lastShotScore = score;
         isShooted = true;
         if (score < 0)
             score = 0;
@@ -412,7 +412,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
         }
         else
         {
-            if ((xscore == -1) && (this.isDialogDistanceWarnShow == false) && this.playerAiming.IsDistanceNotEnough())
+            if ((lastShotScore == -1) && (this.isDialogDistanceWarnShow == false) && this.playerAiming.IsDistanceNotEnough())
             {
                 this.warnType = 3;
                 this.ShowPanel(Panels.PANEL_WARNING, true);
@@ -467,7 +467,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                             this.playerCurrent = 1;
                             this.scoreCurrent = 0f;
                             this.isOpponentFirstShoot = true;
-                            this.playerAiming.DestroyAndDestoryArrows();
+                            this.playerAiming.DestroyArrows();
                             this.ShowPanel(Panels.PANEL_VS, true);
                         }
                     }
@@ -815,7 +815,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
             this.arrowCountPlayer0 = levelGame.arrowCount;
             this.arrowCountPlayer1 = levelGame.arrowCount;
             this.countTotalShoot = levelGame.arrowCountMax;
-            this.countTotalShoot_tempsign = levelGame.arrowCountMax;
+            this.countTotalShootStart = levelGame.arrowCountMax;
             this.scoreCurrent = 0f;
             this.scoreTotalPlayer0 = 0;
             this.targetSetPositionTarget.InitPositions();
@@ -977,7 +977,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                     this.playerCurrent = 1;
                     this.scoreCurrent = 0f;
                     this.isOpponentFirstShoot = true;
-                    this.playerAiming.DestroyAndDestoryArrows();
+                    this.playerAiming.DestroyArrows();
                     this.ShowPanel(Panels.PANEL_VS, true);
                 }
                 return;
@@ -1792,7 +1792,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
     {
         yield return new WaitForSeconds(1f);
     }
-    private IEnumerator waitforsecond2()
+    private IEnumerator ShowAdAfterGameOver()
     {
         yield return new WaitForSeconds(0.5f);
         Debug.Log("******");
@@ -2088,7 +2088,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                     GameHelper.gameTimes %= 3;
                     Platform.ShowFullScreenSmall();
                 }
-                base.StartCoroutine(this.waitforsecond2());
+                base.StartCoroutine(this.ShowAdAfterGameOver());
                 RiseSdk.Instance.CloseBanner();
                 break;
 
@@ -2200,7 +2200,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                     UISprite titleLOSE = this.panelGameOverVS.transform.Find("panel/TitleLose").GetComponent<UISprite>();
                     UISprite titleWIN = this.panelGameOverVS.transform.Find("panel/TitleWin").GetComponent<UISprite>();
                     UITexture resultbg = this.panelGameOverVS.transform.Find("panel/resultbg").GetComponent<UITexture>();
-                    UILabel score2 = this.panelGameOverVS.transform.Find("panel/TextScore").GetComponent<UILabel>();
+                    UILabel textScore = this.panelGameOverVS.transform.Find("panel/TextScore").GetComponent<UILabel>();
                     UILabel playerScore = this.panelGameOverVS.transform.Find("panel/bar/Score0Text").GetComponent<UILabel>();
                     UILabel oppoScore = this.panelGameOverVS.transform.Find("panel/bar/Score1Text").GetComponent<UILabel>();
                     UILabel oppoName = this.panelGameOverVS.transform.Find("panel/bar/Label1").GetComponent<UILabel>();
@@ -2249,11 +2249,11 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                         GameHelper.gameTimes %= 3;
                         Platform.ShowFullScreenSmall();
                     }
-                    score2.text = string.Empty + score;
+                    textScore.text = string.Empty + score;
                     playerScore.text = string.Empty + this.scoreTotalPlayer0;
                     oppoScore.text = string.Empty + this.scoreTotalPlayer1;
                     GameVar.SaveCoins(score);
-                    base.StartCoroutine(this.waitforsecond2());
+                    base.StartCoroutine(this.ShowAdAfterGameOver());
                     RiseSdk.Instance.CloseBanner();
                     break;
                 }
@@ -2334,15 +2334,15 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                 this.panelVSOnlineGameOver.Find("level").GetComponent<UILabel>().text = "Lv." + ItemManager.Instance().GetLevel(0);
                 this.panelVSOnlineGameOver.Find("name").GetComponent<UILabel>().text = ItemManager.Instance().GetName(0);
                 this.panelVSOnlineGameOver.Find("head").GetComponent<UISprite>().spriteName = "head" + ItemManager.Instance().GetIconIndex(0);
-                GameObject wind = this.panelVSOnlineGameOver.Find("win").gameObject;
+                GameObject win = this.panelVSOnlineGameOver.Find("win").gameObject;
                 GameObject lose = this.panelVSOnlineGameOver.Find("lose").gameObject;
                 GameObject draw = this.panelVSOnlineGameOver.Find("draw").gameObject;
-                wind.SetActiveRecursively(false);
+                win.SetActiveRecursively(false);
                 lose.SetActiveRecursively(false);
                 draw.SetActiveRecursively(false);
                 if (GameVar.gameResult == 1)
                 {
-                    wind.SetActiveRecursively(true);
+                    win.SetActiveRecursively(true);
                     if (this.soundManager != null)
                     {
                         this.soundManager.PlaySound(SoundIds.SOUND_WIN);
@@ -2515,7 +2515,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
     }
     private void CheckArrowFirst()
     {
-        if ((arrowState == GameState.Idle) && countTotalShoot == countTotalShoot_tempsign - 1)
+        if ((arrowState == GameState.Idle) && countTotalShoot == countTotalShootStart - 1)
         {
             DialogReady.useingame = false;
             int arrowIndex = GameVar.GetArrowIndex();

@@ -199,21 +199,21 @@ public class GameVar
 		{
 			return -1;
 		}
-		long num = 0L;
-		if (!long.TryParse(GameVar.bonusTime, out num))
+		long lastBonusTime = 0L;
+		if (!long.TryParse(GameVar.bonusTime, out lastBonusTime))
 		{
-			num = serverTime;
+			lastBonusTime = serverTime;
 		}
-		long num2 = serverTime / 86400L - num / 86400L;
-		if (GameVar.bonusCount == -1 || num2 > (long)(GameVar.bonusCount + 1))
+		long days = serverTime / 86400L - lastBonusTime / 86400L;
+		if (GameVar.bonusCount == -1 || days > (long)(GameVar.bonusCount + 1))
 		{
 			return 0;
 		}
-		if (num2 == (long)(GameVar.bonusCount + 1))
+		if (days == (long)(GameVar.bonusCount + 1))
 		{
 			return GameVar.bonusCount + 1;
 		}
-		if (num2 < (long)(GameVar.bonusCount + 1))
+		if (days < (long)(GameVar.bonusCount + 1))
 		{
 			return -1;
 		}
@@ -274,14 +274,14 @@ public class GameVar
 		return PlayerPrefs.GetInt("StarCount" + (levelBig * 100 + levelSmall), 0);
 	}
 
-	public static int GetLevelSmallStartCountTotal(int levelBig)
+	public static int GetLevelSmallStarCountTotal(int levelBig)
 	{
-		int num = 0;
+		int total = 0;
 		for (int i = 0; i < 30; i++)
 		{
-			num += GameVar.GetLevelSmallStarCount(levelBig, i);
+			total += GameVar.GetLevelSmallStarCount(levelBig, i);
 		}
-		return num;
+		return total;
 	}
 
 	public static int GetLevelSmallUnlockCount(int levelBig)
@@ -452,17 +452,17 @@ public class GameVar
 		{
 			Var.bowStabilityProgress[i] = (float)Var.bowStability[i] * 1f / (float)Var.bowStabilityMax;
 		}
-		for (int j = 0; j < 10; j++)
+		for (int i = 0; i < 10; i++)
 		{
-			Var.arrowStabilityProgress[j] = (float)Var.arrowStability[j] * 1f / (float)Var.arrowStabilityMax;
+			Var.arrowStabilityProgress[i] = (float)Var.arrowStability[i] * 1f / (float)Var.arrowStabilityMax;
 		}
-		for (int k = 0; k < 5; k++)
+		for (int i = 0; i < 5; i++)
 		{
-			GameVar.sceneCount[k] = PlayerPrefs.GetInt("SceneCount" + k, 0);
+			GameVar.sceneCount[i] = PlayerPrefs.GetInt("SceneCount" + i, 0);
 		}
-		for (int l = 0; l < 12; l++)
+		for (int i = 0; i < 12; i++)
 		{
-			GameVar.ringCount[l] = PlayerPrefs.GetInt("RingCount" + l, 0);
+			GameVar.ringCount[i] = PlayerPrefs.GetInt("RingCount" + i, 0);
 		}
 		GameVar.isFirstOpen = (PlayerPrefs.GetInt("firstOpen", 1) == 1);
 		if (GameVar.isFirstOpen)
@@ -491,29 +491,29 @@ public class GameVar
 		GameHelper.isTutorialShowed = (PlayerPrefs.GetInt("tutorial", 0) == 1);
 		GameVar.bonusCount = PlayerPrefs.GetInt("BonusCount", -1);
 		GameVar.bonusTime = PlayerPrefs.GetString("BonusTime", string.Empty + 0);
-		for (int m = 0; m < 5; m++)
+		for (int i = 0; i < 5; i++)
 		{
-			GameVar.statusVS[m] = (PlayerPrefs.GetInt("VS" + m, 0) == 1);
+			GameVar.statusVS[i] = (PlayerPrefs.GetInt("VS" + i, 0) == 1);
 		}
 		GameVar.isSoundOn = (PlayerPrefs.GetInt("SoundOn", 1) == 1);
 		GameVar.isMusicOn = (PlayerPrefs.GetInt("MusicOn", 1) == 1);
 		GameVar.userCoins = PlayerPrefs.GetInt("UserCoins", 0);
 		GameVar.VSDifficultyLevel = PlayerPrefs.GetInt("VSDifficultyLevel", 0);
-		for (int n = 0; n < 7; n++)
+		for (int i = 0; i < 7; i++)
 		{
-			GameVar.statusBow[n] = (PlayerPrefs.GetInt("BuyBow" + n, 0) == 1);
+			GameVar.statusBow[i] = (PlayerPrefs.GetInt("BuyBow" + i, 0) == 1);
 		}
-		for (int num = 0; num < 10; num++)
+		for (int i = 0; i < 10; i++)
 		{
-			GameVar.statusArrow[num] = PlayerPrefs.GetInt("BuyArrow" + num, 0);
+			GameVar.statusArrow[i] = PlayerPrefs.GetInt("BuyArrow" + i, 0);
 		}
-		for (int num2 = 0; num2 < 6; num2++)
+		for (int i = 0; i < 6; i++)
 		{
-			GameVar.statusParts[num2] = PlayerPrefs.GetInt("BuyPart" + num2, 0);
+			GameVar.statusParts[i] = PlayerPrefs.GetInt("BuyPart" + i, 0);
 		}
-		for (int num3 = 0; num3 < 2; num3++)
+		for (int i = 0; i < 2; i++)
 		{
-			GameVar.statusCharacter[num3] = (PlayerPrefs.GetInt("BuyCharacter" + num3, 0) == 1);
+			GameVar.statusCharacter[i] = (PlayerPrefs.GetInt("BuyCharacter" + i, 0) == 1);
 		}
 		GameVar.statusBow[0] = true;
 		GameVar.statusArrow[0] = 1;
@@ -646,13 +646,13 @@ public class GameVar
 		long serverTime = Platform.GetServerTime();
 		if (serverTime != -1)
 		{
-			long num = 0L;
-			if (!long.TryParse(GameVar.bonusTime, out num))
+			long lastBonusTime = 0L;
+			if (!long.TryParse(GameVar.bonusTime, out lastBonusTime))
 			{
-				num = serverTime;
+				lastBonusTime = serverTime;
 			}
-			long num2 = serverTime / 86400L - num / 86400L;
-			if (GameVar.bonusCount == -1 || num2 > (long)(GameVar.bonusCount + 1))
+			long days = serverTime / 86400L - lastBonusTime / 86400L;
+			if (GameVar.bonusCount == -1 || days > (long)(GameVar.bonusCount + 1))
 			{
 				GameVar.bonusCount = 0;
 				GameVar.bonusTime = serverTime + string.Empty;
@@ -660,10 +660,10 @@ public class GameVar
 				PlayerPrefs.SetInt("BonusCount", GameVar.bonusCount);
 				PlayerPrefs.SetString("BonusTime", GameVar.bonusTime);
 			}
-			else if (num2 == (long)(GameVar.bonusCount + 1))
+			else if (days == (long)(GameVar.bonusCount + 1))
 			{
 				GameVar.bonusCount++;
-				GameVar.bonusTime = num + string.Empty;
+				GameVar.bonusTime = lastBonusTime + string.Empty;
 				Platform.FlurryLogEvent(GameVar.bonusCount % 31);
 				PlayerPrefs.SetString("BonusTime", GameVar.bonusTime);
 				PlayerPrefs.SetInt("BonusCount", GameVar.bonusCount);
@@ -742,13 +742,13 @@ public class GameVar
 		PlayerPrefs.SetInt("IsSnowButton", 1);
 	}
 
-	public static void SetIsSnowOn(bool isSnowOnx)
+	public static void SetIsSnowOn(bool on)
 	{
 		if (!GameVar.initiliazed)
 		{
 			GameVar.init();
 		}
-		GameVar.isSnowOn = isSnowOnx;
+		GameVar.isSnowOn = on;
 		PlayerPrefs.SetInt("IsSnowOn", (!GameVar.isSnowOn) ? 0 : 1);
 	}
 
@@ -775,11 +775,11 @@ public class GameVar
 
 	public static void SetLevelSmallUnlockCount(int levelBig, int levelId)
 	{
-		int num = GameVar.GetLevelSmallUnlockCount(levelBig);
-		if (num <= levelId)
+		int unlockCount = GameVar.GetLevelSmallUnlockCount(levelBig);
+		if (unlockCount <= levelId)
 		{
-			num++;
-			PlayerPrefs.SetInt("LevelCount" + levelBig, num);
+			unlockCount++;
+			PlayerPrefs.SetInt("LevelCount" + levelBig, unlockCount);
 		}
 	}
 
@@ -799,12 +799,12 @@ public class GameVar
 		GameVar.roundIndex = 0;
 		GameVar.vsOnlineData = CCGameData.GetRoundState();
 		GameVar.airSpeed = GameVar.vsOnlineData.WindSpeed;
-		CCScoreArray cCScoreArray = new CCScoreArray();
-		CCScoreArray cCScoreArray2 = new CCScoreArray();
-		cCScoreArray.InitScoreArray();
-		cCScoreArray2.InitScoreArray();
-		GameVar.SetScoreArray(0, cCScoreArray);
-		GameVar.SetScoreArray(1, cCScoreArray2);
+		CCScoreArray scoreSelf = new CCScoreArray();
+		CCScoreArray scoreOppo = new CCScoreArray();
+		scoreSelf.InitScoreArray();
+		scoreOppo.InitScoreArray();
+		GameVar.SetScoreArray(0, scoreSelf);
+		GameVar.SetScoreArray(1, scoreOppo);
 		ItemManager.Instance().LoadSelfAchiv();
 	}
 
@@ -906,43 +906,43 @@ public class GameVar
 	private static Vector3 GetPvpAITargetPos()
 	{
 		float pvpAiPara = GameVar.GetPvpAiPara();
-		Vector3 zero = Vector3.zero;
+		Vector3 offset = Vector3.zero;
 		int level = CCPlayer.GetOpponent().Level;
 		if (pvpAiPara >= 0.5f)
 		{
 			int num = UnityEngine.Random.Range(0, 3);
 			if (num < 2)
 			{
-				zero.x = MathUtil.RandomRange(-0.03f, 0.03f);
-				zero.y = MathUtil.RandomRange(-0.03f, 0.03f);
+				offset.x = MathUtil.RandomRange(-0.03f, 0.03f);
+				offset.y = MathUtil.RandomRange(-0.03f, 0.03f);
 			}
 			else
 			{
-				zero.x = MathUtil.RandomRange(-0.05f, 0.05f);
-				zero.y = MathUtil.RandomRange(-0.05f, 0.05f);
+				offset.x = MathUtil.RandomRange(-0.05f, 0.05f);
+				offset.y = MathUtil.RandomRange(-0.05f, 0.05f);
 			}
 		}
 		else if (level > 70)
 		{
-			zero.x = MathUtil.RandomRange(-0.05f, 0.05f);
-			zero.y = MathUtil.RandomRange(-0.05f, 0.05f);
+			offset.x = MathUtil.RandomRange(-0.05f, 0.05f);
+			offset.y = MathUtil.RandomRange(-0.05f, 0.05f);
 		}
 		else if (level > 50)
 		{
-			zero.x = MathUtil.RandomRange(-0.1f, 0.1f);
-			zero.y = MathUtil.RandomRange(-0.1f, 0.1f);
+			offset.x = MathUtil.RandomRange(-0.1f, 0.1f);
+			offset.y = MathUtil.RandomRange(-0.1f, 0.1f);
 		}
 		else if (level > 30)
 		{
-			zero.x = MathUtil.RandomRange(-0.15f, 0.15f);
-			zero.y = MathUtil.RandomRange(-0.15f, 0.15f);
+			offset.x = MathUtil.RandomRange(-0.15f, 0.15f);
+			offset.y = MathUtil.RandomRange(-0.15f, 0.15f);
 		}
 		else
 		{
-			zero.x = MathUtil.RandomRange(-0.15f, 0.15f);
-			zero.y = MathUtil.RandomRange(-0.15f, 0.15f);
+			offset.x = MathUtil.RandomRange(-0.15f, 0.15f);
+			offset.y = MathUtil.RandomRange(-0.15f, 0.15f);
 		}
-		return zero;
+		return offset;
 	}
 
 	public static void SetPvpOpponentPara(Vector3 pos, Vector3 target, int roundIdx)
@@ -1015,24 +1015,24 @@ public class GameVar
 
 	public static int GetTotalScore(int idx)
 	{
-		int num = 0;
+		int total = 0;
 		for (int i = 0; i < 5; i++)
 		{
-			num += GameVar.scoreArray[idx, i];
+			total += GameVar.scoreArray[idx, i];
 		}
-		return num;
+		return total;
 	}
 
 	private static void SetScore(bool isMy, int idx, int score)
 	{
-		int num = 0;
+		int player = 0;
 		if (!isMy)
 		{
-			num = 1;
+			player = 1;
 		}
 		Debug.Log("score index ===================" + idx);
 		idx /= 2;
-		GameVar.scoreArray[num, idx] = score;
+		GameVar.scoreArray[player, idx] = score;
 	}
 
 	public static void SetScoreArray(int index, CCScoreArray array)

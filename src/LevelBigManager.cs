@@ -233,7 +233,7 @@ public class LevelBigManager : MonoBehaviour, OnButtonClickListener, OnItemClick
                 LevelBigData levelData = new LevelBigData(i);
                 levelData.levelIndex = i + 1;
 				levelData.passLevel = GameVar.GetLevelSmallUnlockCount(i);
-				levelData.starGet = GameVar.GetLevelSmallStartCountTotal(i);
+				levelData.starGet = GameVar.GetLevelSmallStarCountTotal(i);
 				levelData.medalGet = 0;
 				if (i==0 || last >= Var.LEVEL_PASS_STAR_COUNT[i] || GameVar.GetLevelBigLockStatus(i)) {
 						levelData.locked = false;

@@ -58,7 +58,7 @@ public class PlayerAiming : MonoBehaviour
     private Vector3 targetAimSpeed;
     private Vector3 startArrowPosition;
     private float timer;
-    private float timerxxx;
+    private float roundTimer;
     private float arrowYOffset;
 
     private bool showResulted = false;//已经显示了结果
@@ -225,15 +225,15 @@ public class PlayerAiming : MonoBehaviour
 
     public void CheckChat0 ()
     {
-        _showChatX (0);
+        ShowNextChat (0);
     }
 
     public void CheckChat1 ()
     {
-        _showChatX (1);
+        ShowNextChat (1);
     }
 
-    public void DestroyAndDestoryArrows ()
+    public void DestroyArrows ()
     {
         foreach (GameObject arrow in arrows) {
             Destroy (arrow);
@@ -373,10 +373,10 @@ public class PlayerAiming : MonoBehaviour
         isOpponentTurn = false;
         timer_vsonline = 0;
         timer = 0;
-        timerxxx = 0;
+        roundTimer = 0;
         textConnectionIsSlow.SetActiveRecursively (false);
         Reset ();
-        DestroyAndDestoryArrows ();
+        DestroyArrows ();
         if ((int)GameVar.gameMode == (int)GameMode.VsOnline) {
             TIME_TOTAL = 25;
         } else {
@@ -585,7 +585,7 @@ public class PlayerAiming : MonoBehaviour
             }
             pending_chat [j, pending_chat_top [j]++] = msg;//先加入缓存
             if (!textChat [j].gameObject.active) {//没显示则显示
-                _showChatX (j);
+                ShowNextChat (j);
             }
         } 
     }
@@ -777,7 +777,7 @@ public class PlayerAiming : MonoBehaviour
         }
     }
 
-    private void _showChatX (int j)
+    private void ShowNextChat (int j)
     {
         if (pending_chat_top [j] <= 0) {						//没有消息则不显示
             textChat [j].gameObject.SetActiveRecursively (false);
@@ -881,7 +881,7 @@ public class PlayerAiming : MonoBehaviour
                 spriteTimeCountingDownVs_add.transform.parent.gameObject.SetActive (false);
             }
 
-            timerxxx += Time.deltaTime;
+            roundTimer += Time.deltaTime;
         } else {
             switch (gameController.arrowState) {
             case GameState.Flying:
@@ -1145,8 +1145,8 @@ public class PlayerAiming : MonoBehaviour
             Vector3 arrowNextPosition = Vector3.Lerp (startArrowPosition, targetAimPosition, ratio);//箭头的下一个位置
 
             if (flyingEffect == 4) {
-                float vvv= 2*(ratio - ratio * ratio);
-                Vector3 aimingPos = new Vector3(arrowNextPosition.x, vvv + arrowNextPosition.y * (1 - ratio), arrowNextPosition.z);
+                float arcHeight= 2*(ratio - ratio * ratio);
+                Vector3 aimingPos = new Vector3(arrowNextPosition.x, arcHeight + arrowNextPosition.y * (1 - ratio), arrowNextPosition.z);
                 arrowTransform.rotation = Quaternion.LookRotation(aimingPos - arrowTransform.position);
                 arrowTransform.position = aimingPos;
                 lastAimPosition = aimingPos;

@@ -471,9 +471,9 @@ public class ShopScene : MonoBehaviour, OnButtonClickListener {
 	private void ShowParts(int indexParts){
 		this.indexParts = indexParts;
 		
-		int indexMap = GameVar.GetPartsStatus(indexParts);
+		int partStatus = GameVar.GetPartsStatus(indexParts);
 		shopPartManager.SetIndex(indexParts);
-		shopPartChanger.ShowPart(indexParts, indexMap);
+		shopPartChanger.ShowPart(indexParts, partStatus);
 		
 		buttonBuy.SetActiveRecursively(false);
 		buttonEquip.SetActiveRecursively(false);
@@ -485,12 +485,12 @@ public class ShopScene : MonoBehaviour, OnButtonClickListener {
 		}
 		
 		if(indexParts == 0){
-            arrowPackageLevelText.text = "Lv." + indexMap;
-			if(indexMap == 0){
+            arrowPackageLevelText.text = "Lv." + partStatus;
+			if(partStatus == 0){
 				arrowPackageLevelText.gameObject.SetActiveRecursively(false);
 				buttonBuy.SetActiveRecursively(true);
 				textBuyCoins.text = string.Empty + Var.arrowPackagePrices[1];
-			}else if(indexMap < 5){
+			}else if(partStatus < 5){
 				arrowPackageLevelText.gameObject.SetActiveRecursively(true);
 				buttonEquip.SetActiveRecursively(true);
 				buttonEquip.GetComponent<UISprite>().spriteName = "anniu2";
@@ -507,10 +507,10 @@ public class ShopScene : MonoBehaviour, OnButtonClickListener {
 			}
 		}else{
 			arrowPackageLevelText.gameObject.SetActiveRecursively(false);
-			if(indexMap == 0){
+			if(partStatus == 0){
 				buttonBuy.SetActiveRecursively(true);
 				textBuyCoins.text = string.Empty + Var.partsPrices[indexParts];
-			}else if(indexMap == 1){
+			}else if(partStatus == 1){
 				buttonEquip.SetActiveRecursively(true);
 				buttonEquip.GetComponent<UIButton>().normalSprite = "anniu2";
 				buttonEquip.GetComponent<UISprite>().spriteName = "anniu2";

@@ -10,7 +10,7 @@ public class VsOnlineStageManager : MonoBehaviour, OnButtonClickListener
     private const float TIME_MAX_MATCHING = 58;
 
     //StageSelect
-    string[] spriteNames = { 
+    string[] stageNames = { 
         "Primary", "Medium", "Premium", "Master", "Special"
     };
     int[] stageIconIndex = { 
@@ -131,7 +131,7 @@ public class VsOnlineStageManager : MonoBehaviour, OnButtonClickListener
         }
         else
         {
-            text.text = spriteNames[index];
+            text.text = stageNames[index];
             stages[index].alpha = 1;
         }
 
@@ -144,7 +144,7 @@ public class VsOnlineStageManager : MonoBehaviour, OnButtonClickListener
     }
     void ChangeText()
     {
-        text.text = spriteNames[index];
+        text.text = stageNames[index];
         actionText.from = 0;
         actionText.to = 1;
         actionText.duration = 0.4f;
@@ -158,7 +158,7 @@ public class VsOnlineStageManager : MonoBehaviour, OnButtonClickListener
     }
     public void SetTextNames(string[] names)
     {
-        spriteNames = names;
+        stageNames = names;
     }
     public void Show(int stage)
     {
