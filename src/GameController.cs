@@ -1452,7 +1452,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                 float distance = UnityEngine.Random.Range(LevelLoader.VsMin[difficulty, 4 - this.arrowCountPlayer1], LevelLoader.VsMax[difficulty, 4 - this.arrowCountPlayer1]);
                 float offsetdistance = 0.06f * (10f - distance);
                 float angle = UnityEngine.Random.value * 360f;
-                this.playerAiming.SetVsTarget(isOpponentFirstShoot, new Vector3((float)(offsetdistance * Mathf.Cos(angle)), (float)(offsetdistance * Mathf.Sin(angle)), 0f));
+                this.playerAiming.SetVsTarget(isOpponentFirstShoot, new Vector3(offsetdistance * Mathf.Cos(angle), offsetdistance * Mathf.Sin(angle), 0f));
             }
             this.UpdateGameText();
             if (this.isOpponentFirstShoot)
@@ -2170,7 +2170,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
             case Panels.PANEL_BUY:
                 this.isPanelBuyShowed = true;
                 this.panelBuyCoins.gameObject.SetActiveRecursively(true);
-                this.panelBuyCoins.transform.Find("panel/bar/Label").GetComponent<UILabel>().text = string.Concat(new object[] { "Do you want to buy ", Var.BUY_ARROW_COUNT, " more arrows with ", Var.BUY_COIN_COST, " gold to get higher scores?" });
+                this.panelBuyCoins.transform.Find("panel/bar/Label").GetComponent<UILabel>().text = "Do you want to buy " + Var.BUY_ARROW_COUNT + " more arrows with " + Var.BUY_COIN_COST + " gold to get higher scores?";
                 this.Pause(true);
                 break;
 
@@ -2467,17 +2467,14 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
 
     public void StartVsOnlineRound()
     {
-        GameController controller = this;
-        int num;
         if (!GameVar.isMyTurn)
         {
-            num = 1;
+            this.playerCurrent = 1;
         }
         else
         {
-            num = 0;
+            this.playerCurrent = 0;
         }
-        controller.playerCurrent = num;
         this.touchable = GameVar.isMyTurn;
         this.targetSetPositionTarget.InitPositions();
         this.arrowState = GameState.Idle;

@@ -205,15 +205,15 @@ public class GameVar
 			lastBonusTime = serverTime;
 		}
 		long days = serverTime / 86400L - lastBonusTime / 86400L;
-		if (GameVar.bonusCount == -1 || days > (long)(GameVar.bonusCount + 1))
+		if (GameVar.bonusCount == -1 || days > GameVar.bonusCount + 1)
 		{
 			return 0;
 		}
-		if (days == (long)(GameVar.bonusCount + 1))
+		if (days == GameVar.bonusCount + 1)
 		{
 			return GameVar.bonusCount + 1;
 		}
-		if (days < (long)(GameVar.bonusCount + 1))
+		if (days < GameVar.bonusCount + 1)
 		{
 			return -1;
 		}
@@ -450,11 +450,11 @@ public class GameVar
 		GameVar.isSnowOn = (PlayerPrefs.GetInt("IsSnowOn", 1) == 1);
 		for (int i = 0; i < 7; i++)
 		{
-			Var.bowStabilityProgress[i] = (float)Var.bowStability[i] * 1f / (float)Var.bowStabilityMax;
+			Var.bowStabilityProgress[i] = Var.bowStability[i] * 1f / Var.bowStabilityMax;
 		}
 		for (int i = 0; i < 10; i++)
 		{
-			Var.arrowStabilityProgress[i] = (float)Var.arrowStability[i] * 1f / (float)Var.arrowStabilityMax;
+			Var.arrowStabilityProgress[i] = Var.arrowStability[i] * 1f / Var.arrowStabilityMax;
 		}
 		for (int i = 0; i < 5; i++)
 		{
@@ -652,7 +652,7 @@ public class GameVar
 				lastBonusTime = serverTime;
 			}
 			long days = serverTime / 86400L - lastBonusTime / 86400L;
-			if (GameVar.bonusCount == -1 || days > (long)(GameVar.bonusCount + 1))
+			if (GameVar.bonusCount == -1 || days > GameVar.bonusCount + 1)
 			{
 				GameVar.bonusCount = 0;
 				GameVar.bonusTime = serverTime + string.Empty;
@@ -660,7 +660,7 @@ public class GameVar
 				PlayerPrefs.SetInt("BonusCount", GameVar.bonusCount);
 				PlayerPrefs.SetString("BonusTime", GameVar.bonusTime);
 			}
-			else if (days == (long)(GameVar.bonusCount + 1))
+			else if (days == GameVar.bonusCount + 1)
 			{
 				GameVar.bonusCount++;
 				GameVar.bonusTime = lastBonusTime + string.Empty;
@@ -893,12 +893,10 @@ public class GameVar
 
 	private static float GetPvpAiPara()
 	{
-		int num = GameVar.pvpTimes;
-		int num2 = GameVar.pvpWinTimes;
 		float result = 0f;
-		if (num != 0)
+		if (GameVar.pvpTimes != 0)
 		{
-			result = (float)num2 / (float)num;
+			result = (float)GameVar.pvpWinTimes / GameVar.pvpTimes;
 		}
 		return result;
 	}
@@ -910,8 +908,7 @@ public class GameVar
 		int level = CCPlayer.GetOpponent().Level;
 		if (pvpAiPara >= 0.5f)
 		{
-			int num = UnityEngine.Random.Range(0, 3);
-			if (num < 2)
+			if (UnityEngine.Random.Range(0, 3) < 2)
 			{
 				offset.x = MathUtil.RandomRange(-0.03f, 0.03f);
 				offset.y = MathUtil.RandomRange(-0.03f, 0.03f);

@@ -308,7 +308,7 @@ public class PlayerAiming : MonoBehaviour
                 IdleAimVelocity (0.5f);
                 UpdateArrowDirection (1f);
 
-                if ((int)GameVar.gameMode == (int)GameMode.VsOnline && GameVar.isMyTurn) {
+                if (GameVar.gameMode == GameMode.VsOnline && GameVar.isMyTurn) {
                     long current_ticks = System.DateTime.Now.Ticks;
                     if (current_ticks - lastUploadAimingTime > 1000000L) {
                         lastUploadAimingTime = current_ticks;
@@ -325,7 +325,7 @@ public class PlayerAiming : MonoBehaviour
                 UpdateAimVelocity (Input.mousePosition);
                 IdleAimVelocity (0.5f);
                 UpdateArrowDirection (1f);
-                if ((int)GameVar.gameMode == (int)GameMode.VsOnline && GameVar.isMyTurn == true) {
+                if (GameVar.gameMode == GameMode.VsOnline && GameVar.isMyTurn == true) {
                     long current_ticks = System.DateTime.Now.Ticks;
                     if (current_ticks - lastUploadAimingTime > 1000000L) {
                         lastUploadAimingTime = current_ticks;
@@ -338,7 +338,7 @@ public class PlayerAiming : MonoBehaviour
             }
             break;
         case GameState.Dead:
-            if ((int)GameVar.gameMode != (int)GameMode.VsOnline && showResulted) {
+            if (GameVar.gameMode != GameMode.VsOnline && showResulted) {
                 if (Input.GetMouseButtonUp (0)) {
                     shoot_result.text = string.Empty;
                     gameController.ChangeState (GameState.CameraMoveBack);
@@ -377,7 +377,7 @@ public class PlayerAiming : MonoBehaviour
         textConnectionIsSlow.SetActiveRecursively (false);
         Reset ();
         DestroyArrows ();
-        if ((int)GameVar.gameMode == (int)GameMode.VsOnline) {
+        if (GameVar.gameMode == GameMode.VsOnline) {
             TIME_TOTAL = 25;
         } else {
             TIME_TOTAL = 10;
@@ -607,7 +607,7 @@ public class PlayerAiming : MonoBehaviour
                 shoot_result.transform.FindChild ("icon").gameObject.SetActive (false);
                 shoot_result.text = "MISS";
             } else {
-                if ((int)GameVar.gameMode == (int)GameMode.VsOnline && isTargetCenterShoot && score == LENGTH_PENDING) {
+                if (GameVar.gameMode == GameMode.VsOnline && isTargetCenterShoot && score == LENGTH_PENDING) {
                     shoot_result.text = "12";
                     shoot_result.transform.FindChild ("icon").gameObject.SetActive (false);
                     min = 2;
@@ -683,7 +683,7 @@ public class PlayerAiming : MonoBehaviour
 
                 //校正准心   
                 //由导航仪得出的校正位置
-                if ((int)GameVar.gameMode != (int)GameMode.Reward && (int)GameVar.gameMode != (int)GameMode.Gift && hasEquipNavigator && !isDistanceNotEnough) {
+                if (GameVar.gameMode != GameMode.Reward && GameVar.gameMode != GameMode.Gift && hasEquipNavigator && !isDistanceNotEnough) {
                     targetAimPosition = targetTransform.position;
                     targetAimAdjustPosition.Set (targetAimPosition.x, targetAimPosition.y, targetAimPosition.z);
                 } else {
@@ -727,7 +727,7 @@ public class PlayerAiming : MonoBehaviour
 
             if (score != -1) {
                 isTargetCenterShoot = IsTargetCenter (fireAimPosition);
-                if ((int)GameVar.gameMode == (int)GameMode.VsOnline && gameController.IsMyTurn ()) {
+                if (GameVar.gameMode == GameMode.VsOnline && gameController.IsMyTurn ()) {
                     GameVar.SetRingCount (isTargetCenterShoot ? 11 : score);
                 }
 
@@ -853,7 +853,7 @@ public class PlayerAiming : MonoBehaviour
     //计时条变绿
     private void TimeCountingDown ()
     {
-        if ((int)GameVar.gameMode == (int)GameMode.VsOnline) {//联网对战才显示倒计時
+        if (GameVar.gameMode == GameMode.VsOnline) {//联网对战才显示倒计時
             if (gameController.arrowState == GameState.Idle || gameController.arrowState == GameState.StartTouching || gameController.arrowState == GameState.Touching) {
                 timer += Time.deltaTime;//双方倒计时
                 float time = TIME_TOTAL - timer;
@@ -925,12 +925,12 @@ public class PlayerAiming : MonoBehaviour
         Transform signTransform = playerchangeequiptment.bowDefault.transform.FindChild ("sign" + (playerchangeequiptment.bowIndex + 1));
         Vector3 signPos = Camera.main.WorldToScreenPoint (signTransform.position);
         signPos.z = 0;
-        if ((int)GameVar.gameMode == (int)GameMode.VsOnline) {
-            Vector3 signTimerPos = (UICamera.FindCameraForLayer (spriteTimeCountingDownVs_add.gameObject.layer).camera as Camera).ScreenToWorldPoint (signPos);
+        if (GameVar.gameMode == GameMode.VsOnline) {
+            Vector3 signTimerPos = UICamera.FindCameraForLayer (spriteTimeCountingDownVs_add.gameObject.layer).camera.ScreenToWorldPoint (signPos);
             spriteTimeCountingDownVs_add.transform.parent.gameObject.transform.position = signTimerPos;
             spriteTimeCountingDownVs_add.color = Color.Lerp (Color.red, Color.green, spriteTimeCountingDownVs_add.fillAmount);
         } else {
-            Vector3 signTimerPos = (UICamera.FindCameraForLayer (spriteTimeCountingDown_add.gameObject.layer).camera as Camera).ScreenToWorldPoint (signPos);
+            Vector3 signTimerPos = UICamera.FindCameraForLayer (spriteTimeCountingDown_add.gameObject.layer).camera.ScreenToWorldPoint (signPos);
             spriteTimeCountingDown_add.transform.parent.gameObject.transform.position = signTimerPos;
             spriteTimeCountingDown_add.color = Color.Lerp (Color.red, Color.green, spriteTimeCountingDown_add.fillAmount);
         }
@@ -976,13 +976,13 @@ public class PlayerAiming : MonoBehaviour
         case GameState.Idle:
             timer_vsonline += Time.deltaTime;
             ShowArrowAndJoyStick (false);
-            if ((int)GameVar.gameMode == (int)GameMode.VsOnline && !GameVar.isMyTurn) {
+            if (GameVar.gameMode == GameMode.VsOnline && !GameVar.isMyTurn) {
                 if (timer_vsonline > 1.5f) {
                     randomTime = Random.Range (3, TIME_TOTAL);
                     gameController.ChangeState (GameState.StartTouching);
                 }
             } else {
-                if ((int)GameVar.gameMode == (int)GameMode.VsOnline && GameVar.isMyTurn && timer > TIME_TOTAL) {
+                if (GameVar.gameMode == GameMode.VsOnline && GameVar.isMyTurn && timer > TIME_TOTAL) {
                     StartFire ();
                 }
                 UpdateArrowDirection (0.5f);
@@ -992,14 +992,14 @@ public class PlayerAiming : MonoBehaviour
             break;
         case GameState.Touching:
             ShowArrowAndJoyStick (false);
-            if (timer > TIME_TOTAL && ((int)GameVar.gameMode != (int)GameMode.VsOnline || gameController.IsMyTurn ())) {
+            if (timer > TIME_TOTAL && (GameVar.gameMode != GameMode.VsOnline || gameController.IsMyTurn ())) {
                 StartFire ();
             } else
-            if (timer > randomTime && (int)GameVar.gameMode == (int)GameMode.VsOnline && !gameController.IsMyTurn ()) {
+            if (timer > randomTime && GameVar.gameMode == GameMode.VsOnline && !gameController.IsMyTurn ()) {
                 StartFire ();
             }
 
-            if ((int)GameVar.gameMode == (int)GameMode.VsOnline && GameVar.isMyTurn) {
+            if (GameVar.gameMode == GameMode.VsOnline && GameVar.isMyTurn) {
                 if (timer > TIME_TOTAL) {
                     GameVar.SetPvpOpponentPara (transform.localEulerAngles, targetTransform.position, GameVar.roundIndex + 1);
                 }
@@ -1040,9 +1040,8 @@ public class PlayerAiming : MonoBehaviour
                 ShowResult (new Vector3 (Screen.width / 2, Screen.height / 2 + 50, Camera.main.transform.position.z));
             }
             timeDeadFloating -= Time.deltaTime;
-            if ((int)GameVar.gameMode == (int)GameMode.VsOnline && timeDeadFloating < 0) {
-                int gameResult = GameVar.CalcuGameResult (); 
-                GameVar.gameResult = gameResult;
+            if (GameVar.gameMode == GameMode.VsOnline && timeDeadFloating < 0) {
+                GameVar.gameResult = GameVar.CalcuGameResult ();
                 if (GameVar.gameResult != -1) {
                     gameController.CheckGameEnd ();
                 } else if (GameVar.pvpNextRoundIndex != -1 && GameVar.pvpNextRoundIndex > GameVar.roundIndex) {
@@ -1079,7 +1078,7 @@ public class PlayerAiming : MonoBehaviour
 
         if (GameVar.gameMode == GameMode.Vs) {
             UpdateVSAiming ();
-        } else if ((int)GameVar.gameMode == (int)GameMode.VsOnline && !GameVar.isMyTurn) {
+        } else if (GameVar.gameMode == GameMode.VsOnline && !GameVar.isMyTurn) {
 
             if (GameVar.pvpType == -1) {
                 float rand = aimVelocityLength * 0.5f / 20f;

@@ -380,12 +380,12 @@ public class ShopScene : MonoBehaviour, OnButtonClickListener {
 				buttonEquip.GetComponent<UISprite>().spriteName = "anniu3";
 				buttonEquip.GetComponent<UIButton>().normalSprite = "anniu3";
 				buttonEquip.transform.FindChild("label").GetComponent<UILabel>().text = "EQUIPPED";
-				((UIButton)buttonEquip.GetComponent<UIButton>()).isEnabled = false;
+				buttonEquip.GetComponent<UIButton>().isEnabled = false;
 			}else{
 				buttonEquip.GetComponent<UISprite>().spriteName = "anniu2";
 				buttonEquip.GetComponent<UIButton>().normalSprite = "anniu2";
 				buttonEquip.transform.FindChild("label").GetComponent<UILabel>().text = "EQUIP";
-				((UIButton)buttonEquip.GetComponent<UIButton>()).isEnabled=true;
+				buttonEquip.GetComponent<UIButton>().isEnabled=true;
 			}
 		}
 		UpdateInfoText();
@@ -408,13 +408,13 @@ public class ShopScene : MonoBehaviour, OnButtonClickListener {
 				buttonEquip.GetComponent<UISprite>().spriteName = "anniu3";
 				buttonEquip.GetComponent<UIButton>().normalSprite = "anniu3";
 				buttonEquip.transform.FindChild("label").GetComponent<UILabel>().text = "EQUIPPED";
-				((UIButton)buttonEquip.GetComponent<UIButton>()).isEnabled = false;
+				buttonEquip.GetComponent<UIButton>().isEnabled = false;
 			}else{
 				buttonEquip.GetComponent<UISprite>().spriteName = "anniu2";
 				buttonEquip.GetComponent<UIButton>().normalSprite = "anniu2";
-				((UIButton)buttonEquip.GetComponent<UIButton>()).enabled = true;
+				buttonEquip.GetComponent<UIButton>().enabled = true;
 				buttonEquip.transform.FindChild("label").GetComponent<UILabel>().text = "EQUIP";
-				((UIButton)buttonEquip.GetComponent<UIButton>()).isEnabled = true;
+				buttonEquip.GetComponent<UIButton>().isEnabled = true;
 			}
 		}
 		UpdateInfoText();
@@ -444,12 +444,12 @@ public class ShopScene : MonoBehaviour, OnButtonClickListener {
 				buttonEquip.GetComponent<UISprite>().spriteName = "anniu3";
 				buttonEquip.GetComponent<UIButton>().normalSprite = "anniu3";
 				buttonEquip.transform.FindChild("label").GetComponent<UILabel>().text = "EQUIPPED";
-				((UIButton)buttonEquip.GetComponent<UIButton>()).isEnabled = false;
+				buttonEquip.GetComponent<UIButton>().isEnabled = false;
 			}else{
 				buttonEquip.GetComponent<UISprite>().spriteName = "anniu2";
 				buttonEquip.GetComponent<UIButton>().normalSprite = "anniu2";
 				buttonEquip.transform.FindChild("label").GetComponent<UILabel>().text = "EQUIP";
-				((UIButton)buttonEquip.GetComponent<UIButton>()).isEnabled = true;
+				buttonEquip.GetComponent<UIButton>().isEnabled = true;
 			}
 		}
 		UpdateInfoText();
@@ -496,14 +496,14 @@ public class ShopScene : MonoBehaviour, OnButtonClickListener {
 				buttonEquip.GetComponent<UISprite>().spriteName = "anniu2";
 				buttonEquip.GetComponent<UIButton>().normalSprite = "anniu2";
                 buttonEquip.transform.FindChild("label").GetComponent<UILabel>().text = "UPGRADE";
-				((UIButton)buttonEquip.GetComponent<UIButton>()).isEnabled = true;
+				buttonEquip.GetComponent<UIButton>().isEnabled = true;
 			}else{
 				arrowPackageLevelText.gameObject.SetActiveRecursively(true);
 				buttonEquip.SetActiveRecursively(true);
 				buttonEquip.GetComponent<UISprite>().spriteName = "anniu3";
 				buttonEquip.GetComponent<UIButton>().normalSprite = "anniu3";
 				buttonEquip.transform.FindChild("label").GetComponent<UILabel>().text = "MAX";
-				((UIButton)buttonEquip.GetComponent<UIButton>()).isEnabled = false;
+				buttonEquip.GetComponent<UIButton>().isEnabled = false;
 			}
 		}else{
 			arrowPackageLevelText.gameObject.SetActiveRecursively(false);
@@ -515,13 +515,13 @@ public class ShopScene : MonoBehaviour, OnButtonClickListener {
 				buttonEquip.GetComponent<UIButton>().normalSprite = "anniu2";
 				buttonEquip.GetComponent<UISprite>().spriteName = "anniu2";
 		        buttonEquip.transform.FindChild("label").GetComponent<UILabel>().text = "EQUIP";
-				((UIButton)buttonEquip.GetComponent<UIButton>()).isEnabled = true;
+				buttonEquip.GetComponent<UIButton>().isEnabled = true;
 			}else{
 				buttonEquip.SetActiveRecursively(true);
 				buttonEquip.GetComponent<UIButton>().normalSprite = "anniu3";
 				buttonEquip.GetComponent<UISprite>().spriteName = "anniu3";
 				buttonEquip.transform.FindChild("label").GetComponent<UILabel>().text = "EQUIPPED";
-				((UIButton)buttonEquip.GetComponent<UIButton>()).isEnabled = false;
+				buttonEquip.GetComponent<UIButton>().isEnabled = false;
 			}
 		}
 		UpdateInfoText();
