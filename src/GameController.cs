@@ -849,7 +849,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
             this.arrowChangeToState = GameState.Prepare;
             this.playerAiming.Init();
             level = GameVar.levelBig;
-            int timestamp = (int)(DateTime.Now.Ticks / 0xc92a69c000L);
+            int timestamp = (int)(DateTime.Now.Ticks / GameVar.DAY);
             if (timestamp > GameVar.GetRewardLevelTime((GameVar.levelBig * 30) + GameVar.levelSmall))
             {
                 this.rewardCoinScale = 10;
@@ -874,7 +874,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
             this.arrowChangeToState = GameState.Prepare;
             this.playerAiming.Init();
             level = GameVar.levelBig;
-            int timestamp = (int)(DateTime.Now.Ticks / 0xc92a69c000L);
+            int timestamp = (int)(DateTime.Now.Ticks / GameVar.DAY);
             if (timestamp > GameVar.GetRewardLevelTime((GameVar.levelBig * 30) + GameVar.levelSmall))
             {
                 this.rewardCoinScale = 10;
@@ -952,11 +952,11 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                     GameVar.SaveCoins(-Var.BUY_COIN_COST);
                     if (GameVar.gameMode == GameMode.Single)
                     {
-                        Platform.FlurryLogEvent(0x1388 + ((GameVar.levelBig * 30) + GameVar.levelSmall));
+                        Platform.FlurryLogEvent(5000 + ((GameVar.levelBig * 30) + GameVar.levelSmall));
                     }
                     else if (GameVar.gameMode == GameMode.Vs)
                     {
-                        Platform.FlurryLogEvent(0x7da);
+                        Platform.FlurryLogEvent(2010);
                     }
                 }
                 else
@@ -994,11 +994,11 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                     int bigLevel = GameVar.levelBig;
                     int smallLevel = GameVar.levelSmall + 1;
                     DataLevel levelInfo = LevelLoader.getLevel(bigLevel, smallLevel);
-                    if (levelInfo.mapType == 2)
+                    if (levelInfo.mapType == LevelLoader.MAP_TYPE_GIFT)
                     {
                         GameVar.gameMode = GameMode.Gift;
                     }
-                    else if (levelInfo.mapType == 1)
+                    else if (levelInfo.mapType == LevelLoader.MAP_TYPE_REWARD)
                     {
                         GameVar.gameMode = GameMode.Reward;
                     }
@@ -1127,7 +1127,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                         GameVar.SetEquipStatus(2, 1, 2);
                         this.playerAiming.SetHasEquipNavigator(true);
                         this.ShowEffectStatus();
-                        Platform.FlurryLogEvent(0xfa0);
+                        Platform.FlurryLogEvent(4000);
                     }
                     else
                     {
@@ -1142,7 +1142,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                         GameVar.SetEquipStatus(2, 2, 2);
                         this.playerAiming.SetHasEquipStabilizer(true);
                         this.ShowEffectStatus();
-                        Platform.FlurryLogEvent(0xfa1);
+                        Platform.FlurryLogEvent(4001);
                     }
                     else
                     {
@@ -1319,7 +1319,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                 }
                 else
                 {
-                    Platform.ShowOriginalDialog(0x1f5);
+                    Platform.ShowOriginalDialog(501);
                 }
                 return;
 
@@ -1759,7 +1759,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
         {
             if ((GameVar.IsNoticeTargetMoveShow() == false) && (GameVar.gameMode == GameMode.Single))
             {
-                if (GameVar.dataLevel.targetType == 1)
+                if (GameVar.dataLevel.targetType == LevelLoader.TARGET_TYPE_DYNAMIC)
                 {
                     this.ShowTips("The target will move  this stage", Color.green);
                     GameVar.SetNoticeTargetMoveShow();
@@ -1942,7 +1942,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                         titleLose.gameObject.SetActiveRecursively(false);
                         titleWin.gameObject.SetActiveRecursively(false);
                         titleReward.transform.Find("TextScore").GetComponent<UILabel>().text = string.Empty + score;
-                        if (GameVar.levelSmall >= 0x1d)
+                        if (GameVar.levelSmall >= 29)
                         {
                             titleReward.transform.Find("BtNext").gameObject.SetActiveRecursively(false);
                         }
@@ -2043,7 +2043,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                         if (this.scoreTotalPlayer0 > GameVar.GetLevelHighestScore(GameVar.levelBig, GameVar.levelSmall))
                         {
                             titleWin.transform.Find("spriteLeft/newRecord").gameObject.SetActiveRecursively(true);
-                            Platform.FlurryLogEvent(0x44c + ((GameVar.levelBig * 30) + GameVar.levelSmall));
+                            Platform.FlurryLogEvent(1100 + ((GameVar.levelBig * 30) + GameVar.levelSmall));
                         }
                         else
                         {
@@ -2051,7 +2051,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                         }
                         titleWin.transform.Find("spriteLeft/score").GetComponent<UILabel>().text = string.Empty + this.scoreTotalPlayer0;
                         titleWin.transform.Find("spriteRight/TextScore").GetComponent<UILabel>().text = string.Empty + score;
-                        if (GameVar.levelSmall >= 0x1d)
+                        if (GameVar.levelSmall >= 29)
                         {
                             titleWin.transform.Find("BtNext").gameObject.SetActiveRecursively(false);
                         }
@@ -2228,7 +2228,7 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
                         {
                             score += (int)((score * 0.1f) * plus);
                         }
-                        Platform.FlurryLogEvent(0x7da + GameVar.DifficultyGet());
+                        Platform.FlurryLogEvent(2010 + GameVar.DifficultyGet());
                     }
                     else
                     {

@@ -204,7 +204,7 @@ public class GameVar
 		{
 			lastBonusTime = serverTime;
 		}
-		long days = serverTime / 86400L - lastBonusTime / 86400L;
+		long days = serverTime / GameVar.XDAY - lastBonusTime / GameVar.XDAY;
 		if (GameVar.bonusCount == -1 || days > GameVar.bonusCount + 1)
 		{
 			return 0;
@@ -398,7 +398,7 @@ public class GameVar
 		{
 			GameVar.init();
 		}
-		return (GameVar.onSaleTime - DateTime.Now.Ticks) / 10000000L;
+		return (GameVar.onSaleTime - DateTime.Now.Ticks) / TimeSpan.TicksPerSecond;
 	}
 
 	public static int GetUserCoins()
@@ -651,7 +651,7 @@ public class GameVar
 			{
 				lastBonusTime = serverTime;
 			}
-			long days = serverTime / 86400L - lastBonusTime / 86400L;
+			long days = serverTime / GameVar.XDAY - lastBonusTime / GameVar.XDAY;
 			if (GameVar.bonusCount == -1 || days > GameVar.bonusCount + 1)
 			{
 				GameVar.bonusCount = 0;
@@ -959,7 +959,7 @@ public class GameVar
 
 	public static void SetRewardLevelTime(int level)
 	{
-		PlayerPrefs.SetInt("RewardTime" + level, (int)(DateTime.Now.Ticks / 864000000000L));
+		PlayerPrefs.SetInt("RewardTime" + level, (int)(DateTime.Now.Ticks / GameVar.DAY));
 	}
 
 	public static void SetRingCount(int ringIndex)

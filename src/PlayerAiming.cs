@@ -201,8 +201,8 @@ public class PlayerAiming : MonoBehaviour
         Vector3 b2 = new Vector3 (0, b.y, b.z);
         float c2 = Mathf.Clamp (Vector3.Dot (a1.normalized, b1.normalized), -1f, 1f);
         float c3 = Mathf.Clamp (Vector3.Dot (a2.normalized, b2.normalized), -1f, 1f);
-        float rotAngle1 = Mathf.Acos (c2) * 57.29578f * Mathf.Sign (Vector3.Cross (a1, b1).y);
-        float rotAngle2 = Mathf.Acos (c3) * 57.29578f * Mathf.Sign (Vector3.Cross (b2, a2).x);
+        float rotAngle1 = Mathf.Acos (c2) * Mathf.Rad2Deg * Mathf.Sign (Vector3.Cross (a1, b1).y);
+        float rotAngle2 = Mathf.Acos (c3) * Mathf.Rad2Deg * Mathf.Sign (Vector3.Cross (b2, a2).x);
         opponentTargetEulerAngle = new Vector3 (MathUtil.ClampAngle (-rotAngle2, -180, 180), 
                                    MathUtil.ClampAngle (rotAngle1, -180f, 180f), 0);
     }
@@ -607,7 +607,7 @@ public class PlayerAiming : MonoBehaviour
                 shoot_result.transform.FindChild ("icon").gameObject.SetActive (false);
                 shoot_result.text = "MISS";
             } else {
-                if (GameVar.gameMode == GameMode.VsOnline && isTargetCenterShoot && score == LENGTH_PENDING) {
+                if (GameVar.gameMode == GameMode.VsOnline && isTargetCenterShoot && score == 10) {
                     shoot_result.text = "12";
                     shoot_result.transform.FindChild ("icon").gameObject.SetActive (false);
                     min = 2;
@@ -1161,7 +1161,7 @@ public class PlayerAiming : MonoBehaviour
                     //箭靶声音要单独弄
                     if (score != -1)
                         gameController.soundManager.PlaySound (SoundIds.SOUND_TARGET);
-                    if (score == (12 - 2) && isTargetCenterShoot) {
+                    if (score == 10 && isTargetCenterShoot) {
                         gameController.soundManager.PlaySound (SoundIds.SOUND_PREFECT);
                     }
                 }
@@ -1175,11 +1175,11 @@ public class PlayerAiming : MonoBehaviour
 
     public void UpdateVSAiming ()
     {
-        if (GameVar.gameMode != 0 && isOpponentTurn && !isShooting) {
+        if (GameVar.gameMode != GameMode.Single && isOpponentTurn && !isShooting) {
             opponentTargetInterpolater.Update ();
             float ratio = opponentTargetInterpolater.Get ();
             int targetType = targetSetPosition.GetTargetType ();
-            if (targetType == 1) {
+            if (targetType == LevelLoader.TARGET_TYPE_DYNAMIC) {
                 Vector3 targetAimPos = targetTransform.position + opponentAimTargetOriginal;
                 CalculateVSTargetAngles (targetAimPos);
             }

@@ -13,7 +13,7 @@ public class Wheel : MonoBehaviour {
     int state = -1;
 
     public const int CARD_LENGTH = 180;
-    const int WHEEL_LENGTH = 180 * 10;
+    const int WHEEL_LENGTH = CARD_LENGTH * 10;
     public GameObject headPrefab;
     System.Collections.ArrayList spritePool = new System.Collections.ArrayList();
     public float roll_length;
@@ -83,7 +83,7 @@ public class Wheel : MonoBehaviour {
 
     public void SetResult(int result) {
         slot_result = result;
-        roll_length = current_pos % 180 + 540;
+        roll_length = current_pos % CARD_LENGTH + CARD_LENGTH * 3;
     }
 
 
