@@ -2718,10 +2718,10 @@ public class GameController : MonoBehaviour, InputDelegate, OnButtonClickListene
         Transform btRematch = this.panelVSOnlineGameOver.Find("btRematch");
         btRematch.gameObject.SetActiveRecursively(true);
         btRematch.localScale = Vector3.zero;
-        UIButton component = btRematch.GetComponent<UIButton>();
-        component.enabled = true;
-        component.isEnabled = !ItemManager.is_oppo_left;
-        component.state = ItemManager.is_oppo_left ? UIButtonColor.State.Disabled : UIButtonColor.State.Normal;
+        UIButton rematchButton = btRematch.GetComponent<UIButton>();
+        rematchButton.enabled = true;
+        rematchButton.isEnabled = !ItemManager.is_oppo_left;
+        rematchButton.state = ItemManager.is_oppo_left ? UIButtonColor.State.Disabled : UIButtonColor.State.Normal;
         TweenScale tweenScale = btRematch.GetComponent<TweenScale>();
         tweenScale.ResetToBeginning();
         tweenScale.PlayForward();

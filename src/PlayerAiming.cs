@@ -593,7 +593,7 @@ public class PlayerAiming : MonoBehaviour
     private void ShowResult (Vector3 aimPos)
     {
         showResulted = true;
-        int min = 0;
+        int bonus = 0;
         if (GameVar.gameMode == GameMode.Reward || GameVar.gameMode == GameMode.Gift) {
             if (score <= 0) {
                 shoot_result.transform.FindChild ("icon").gameObject.SetActive (false);
@@ -610,7 +610,7 @@ public class PlayerAiming : MonoBehaviour
                 if (GameVar.gameMode == GameMode.VsOnline && isTargetCenterShoot && score == 10) {
                     shoot_result.text = "12";
                     shoot_result.transform.FindChild ("icon").gameObject.SetActive (false);
-                    min = 2;
+                    bonus = 2;
                 } else {
                     shoot_result.text = string.Empty + score;
                     shoot_result.transform.FindChild ("icon").gameObject.SetActive (false);
@@ -641,7 +641,7 @@ public class PlayerAiming : MonoBehaviour
         shootResultTweenAlpha.PlayForward ();
         shootResultTweenScale.PlayForward ();
         //匹配玩家得分
-        GameVar.SetTwoScoreArray (gameController.IsMyTurn (), GameVar.roundIndex, score + min);
+        GameVar.SetTwoScoreArray (gameController.IsMyTurn (), GameVar.roundIndex, score + bonus);
     }
 
     private Vector3 GetWorldPos ()
